@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using Common.SharedObject.Cinemas;
+
+namespace Common.Repository
+{
+    /// <summary>
+    /// A set of entities identified by link. Update swaps in fresh copies.
+    /// </summary>
+    public abstract class  EntitiesCache<T>  : HashSet<T> where T: ILinkable
+    {
+        protected static readonly NLog.Logger Logger = NLog.LogManager.GetCurrentClassLogger();
+        private bool _isBusy;
+        protected abstract void LocalUpdate();
+
+        public void Update()
+        {
+            // A busy flag skips overlapping updates, but the check and set are not atomic.
+            if(_isBusy) return;
+            _isBusy = true;
+            Logger.Info("Updating cache...");
+            LocalUpdate();
+            Logger.Info("Cache updated");
+            _isBusy = false;
+        }
+
+        protected void UpdateItem(T iLinkable)
+        {
+            // Matches on link rather than on set equality, so a changed copy replaces the old one.
+            var temp = this.FirstOrDefault(a => a.GetLink() == iLinkable.GetLink());
+            if (temp == null)
+            {
+                this.Add(iLinkable);
+            }
+            else
+            {
+                // Remove and then Add, because Add is a no-op when the set considers the item
+                // already present.
+                this.Remove(temp);
+                this.Add(iLinkable);
+            }
+        }
+    }
+}

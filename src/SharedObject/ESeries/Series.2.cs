@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Common.SharedObject.PersonBases;
+using MongoDB.Bson.Serialization.Attributes;
+
+namespace Common.SharedObject.ESeries
+{
+    /// <summary>
+    /// BsonIgnoreExtraElements lets stored documents carry fields this class lacks without failing
+    /// deserialization.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [BsonIgnoreExtraElements]
+    public class Series : Film, IComparable
+    {
+        /// <summary>
+        /// New series start with empty lists, so callers can add without null checks.
+        /// </summary>
+        public Series()
+        {
+            Creators = new List<Creator>();
+            Seasons = new List<Season>();
+            Channels = new List<Channel>();
+            Photos = new List<Photo>();
+        }
+
+        [DataMember]
+        public List<Creator> Creators { get; set; }
+
+        [DataMember]
+        public FilmStatus Status { get; set; }
+
+        [DataMember]
+        public string Format { get; set; }
+
+        [DataMember]
+        public List<Season> Seasons { get; set; }
+
+        [DataMember]
+        public List<Channel> Channels { get; set; }
+
+        /// <summary>
+        /// Orders series by Name with ordinal, case-sensitive comparison.
+        /// </summary>
+        public int CompareTo(object obj)
+        {
+            // Any instance sorts after null.
+            if (obj == null) return 1;
+
+            var otherCinemaUrl = obj as Series;
+            if (otherCinemaUrl != null)
+                return string.Compare(Name, otherCinemaUrl.Name, StringComparison.Ordinal);
+            // Comparing with anything that is not a Series throws instead of returning an order.
+            throw new Exception($"Exception occur when object try cast to {GetType()}.");
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.Serialization;
+using Common.SharedObject.PersonBases;
+
+namespace Common.SharedObject.PersonBase.TechnicianMember
+{
+    /// <summary>
+    /// The enclosing namespace is named TechnicianMember, so the base class needs its full name.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class Wardrobe : Common.SharedObject.PersonBases.TechnicianMember
+    {
+    }
+}

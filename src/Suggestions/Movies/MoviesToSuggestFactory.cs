@@ -1,0 +1,86 @@
+using System.Linq;
+using Common.Datas;
+using Common.SharedObject;
+using Common.SharedObject.Cinemas;
+using Common.SharedObject.Conversations;
+using Common.Suggestions.Movies.Compiler;
+using Evrifen;
+using NLog;
+
+namespace Common.Suggestions.Movies
+{
+	public class MoviesToSuggestFactory
+	{
+		private IMoviesToSuggest _moviesToSuggest;
+		private MoviesToSuggestArgs _args;
+
+		public IMoviesRepository OutPutMovies { get; private set; }
+
+		public MoviesToSuggestFactory(MoviesToSuggestArgs args)
+		{
+			_args = args;
+			// Loaded at construction, so Build sees the stored list as it was then.
+			_moviesToSuggest = MongoContext.Instance.MoviesToSuggest.GetMoviesToSuggest(_args.User.Id);
+		}
+
+		public void Build()
+		{
+			// Both compilers run on every Build, even when the stored list is reused below.
+			var compile = MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByTags, _args)
+				.Compute()
+				.Inject(
+					MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByFavoritesActors, _args)
+						.Compute());
+			if (compile.HasOutPutMovies())
+				OutPutMovies = compile.OutPutMovies;
+
+			if (_moviesToSuggest == null || _moviesToSuggest.ToCompute())
+			{
+				// With no compiled output, every input movie becomes a suggestion.
+				if (OutPutMovies == null)
+					OutPutMovies = _args.InputMovies;
+				if (OutPutMovies != null)
+					BuildMoviesToSuggest();
+			}
+			else
+			{
+				// Keeps the stored order and drops stored links that are no longer in InputMovies.
+				ResetFromDatabase();
+			}
+
+			// Runs after persisting, so movies the user has seen are still saved but are not
+			// returned.
+			RemoveMoviesAreadySeen();
+		}
+
+		private void BuildMoviesToSuggest()
+		{
+			var builder = new MoviesToSuggestBuilder(OutPutMovies, _args.User, _moviesToSuggest);
+			builder.Build();
+			builder.Persist();
+		}
+
+		private void RemoveMoviesAreadySeen()
+		{
+			if (OutPutMovies == null) return;
+
+			OutPutMovies.Items.RemoveAll(
+				a => _args.User.GetMovies().Any(b => a.Link == b.GetLink()));
+		}
+
+		private void ResetFromDatabase()
+		{
+			_moviesToSuggest.Items.ForEach(item =>
+			{
+				// Throws if InputMovies holds the same link twice.
+				var movie = _args.InputMovies.Items.SingleOrDefault(a => a.Link == item.Link);
+				if (movie != null)
+				{
+					if (OutPutMovies == null)
+						OutPutMovies = new MoviesRepository();
+					OutPutMovies.Items.Add(movie);
+				}
+			});
+		}
+	}
+}
