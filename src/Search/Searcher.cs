@@ -9,11 +9,11 @@ namespace Common.Search
     public class Searcher
     {
         private readonly string _query;
-        private  readonly System.Collections.Generic.List<Data> _results; 
+        private  readonly System.Collections.Generic.List<Common.SharedObject.Data> _results; 
 
         private Searcher()
         {          
-            _results = new System.Collections.Generic.List<Data>();
+            _results = new System.Collections.Generic.List<Common.SharedObject.Data>();
         }
 
         public Searcher(string query) : this()
@@ -34,7 +34,7 @@ namespace Common.Search
             return this;
         }
 
-        public System.Collections.Generic.List<Data> GetResults()
+        public System.Collections.Generic.List<Common.SharedObject.Data> GetResults()
         {
             return _results;
         }

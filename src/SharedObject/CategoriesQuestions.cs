@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common.SharedObject;
 using Common.SharedObject.PersonBases;
-using Evrifen.Service.Utilities.Custom;
 
 namespace Common.SharedObject
 {

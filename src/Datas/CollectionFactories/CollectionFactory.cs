@@ -52,7 +52,7 @@ namespace Common.Datas.CollectionFactories
 
             // Both casts to Data yield null for a T that does not derive from Data, so this filter
             // assumes T is a Data.
-            var filter = Builders<T>.Filter.In(x => (x as Data).Id , models.Select(x => (x as Data).Id));
+            var filter = Builders<T>.Filter.In(x => (x as Common.SharedObject.Data).Id , models.Select(x => (x as Common.SharedObject.Data).Id));
             var update = Builders<T>.Update.Combine();
             var updateresult = Db.GetCollection<T>(CollectionName).UpdateManyAsync(filter, update);
         }
@@ -60,7 +60,7 @@ namespace Common.Datas.CollectionFactories
         public void Remove(T data)
         {
             // Deletes at most one document whose Id equals the given item's Id.
-            var task = Db.GetCollection<T>(CollectionName).DeleteOneAsync(Builders<T>.Filter.Eq(s => (s as Data).Id, (data as Data).Id));
+            var task = Db.GetCollection<T>(CollectionName).DeleteOneAsync(Builders<T>.Filter.Eq(s => (s as Common.SharedObject.Data).Id, (data as Common.SharedObject.Data).Id));
             task.Wait();
         }
 
@@ -70,7 +70,7 @@ namespace Common.Datas.CollectionFactories
             // items share the id.
             return GetItems().SingleOrDefault(a =>
             {
-                var md = a as Data;
+                var md = a as Common.SharedObject.Data;
                 return md != null && md.Id == id;
             });
         }

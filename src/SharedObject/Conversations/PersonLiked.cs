@@ -9,7 +9,7 @@ namespace Common.SharedObject.Conversations
     /// A liked person, carrying the same Degree and Pattern fields as ElementBaseLiked.
     /// </summary>
     [DataContract]
-    public class PersonLiked : PersonBase, IAddableToUserElements
+    public class PersonLiked : PersonBases.PersonBase, IAddableToUserElements
     {
         [DataMember]
         public int Degree { get; set; }

@@ -6,7 +6,7 @@ using Common.SharedObject.PersonBases;
 namespace Common.SharedObject.Critics
 {
     [DataContract]
-    public class CriticsFromComments
+    public partial class CriticsFromComments
     {
         [DataMember]
         public OpinionsOnMovie ExcellentOpinionsOnMovie { get; set; }

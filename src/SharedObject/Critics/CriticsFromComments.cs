@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Common.SharedObject.Critics
 {
-    public class CriticsFromComments
+    public partial class CriticsFromComments
     {
         public List<CriticsComment> CriticsComments { get; set; }
 

@@ -6,26 +6,8 @@ using MongoDB.Bson.Serialization.Attributes;
 
 namespace Common.SharedObject.ESeries
 {
-    /// <summary>
-    /// BsonIgnoreExtraElements lets stored documents carry fields this class lacks without failing
-    /// deserialization.
-    /// </summary>
-    [Serializable]
-    [DataContract]
-    [BsonIgnoreExtraElements]
-    public class Series : Film, IComparable
+    public partial class Series : Film, IComparable
     {
-        /// <summary>
-        /// New series start with empty lists, so callers can add without null checks.
-        /// </summary>
-        public Series()
-        {
-            Creators = new List<Creator>();
-            Seasons = new List<Season>();
-            Channels = new List<Channel>();
-            Photos = new List<Photo>();
-        }
-
         [DataMember]
         public List<Creator> Creators { get; set; }
 

@@ -11,7 +11,7 @@ namespace Common.SharedObject.ESeries {
     [Serializable]
     [BsonIgnoreExtraElements]
     [DataContract(Namespace = "")]
-    public class Series :CommonEntity {
+    public partial class Series {
         public Series()
         {
             // DateTime.MinValue marks both dates as not yet known.
@@ -27,6 +27,8 @@ namespace Common.SharedObject.ESeries {
             Nationality = string.Empty;
             Contributions = new List<Contribution>();
             Photo = string.Empty;
+            Channels = new List<Channel>();
+            Photos = new List<Photo>();
 
         }
         #region DataMember
@@ -38,43 +40,7 @@ namespace Common.SharedObject.ESeries {
         }
 
         [DataMember]
-        public List<Season> Seasons
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public List<Producer> Producers
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public List<Director> Directors
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public List<Actor> Actors
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public List<Creator> Creators
-        {
-            get; set;
-        }
-
-        [DataMember]
         public List<Contribution> Contributions
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public string Photo
         {
             get; set;
         }
@@ -86,12 +52,6 @@ namespace Common.SharedObject.ESeries {
         /// </summary>
         [DataMember]
         public DateTime nextDayHour
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public string Nationality
         {
             get; set;
         }

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using Common.Datas.CollectionFactories;
 using System;
-using Common.CineData.Factory;
 using Common.CineData.Interface;
 
 namespace Common.SharedObject.Evenement

@@ -1,0 +1,6 @@
+namespace Common.CineData.Interface
+{
+    public interface IEventCollectionFactory
+    {
+    }
+}

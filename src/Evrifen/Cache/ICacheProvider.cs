@@ -1,0 +1,6 @@
+namespace Evrifen.Repository.Cache
+{
+    public interface ICacheProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.SharedObject.Cinemas
+{
+    public interface IDeliverElement
+    {
+    }
+}

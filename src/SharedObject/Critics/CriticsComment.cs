@@ -1,0 +1,6 @@
+namespace Common.SharedObject.Critics
+{
+    public class CriticsComment
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.SharedObject.Deserializers
+{
+    public interface IAddableToUserElements
+    {
+    }
+}

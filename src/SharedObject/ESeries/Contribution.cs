@@ -1,0 +1,6 @@
+namespace Common.SharedObject.ESeries
+{
+    public class Contribution
+    {
+    }
+}
