@@ -1,5 +1,6 @@
 using Evrifen.Service.Utilities;
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using Common.SharedObject.Conversations;
@@ -59,7 +60,7 @@ namespace Evrifen
 			using (WebClient client = new WebClient())
 			{
 				// The template is downloaded again on every call before "{userid}" is substituted.
-				message.Body = client.DownloadString("http://bot.service.example/Files/welcome.html").Replace("{userid}", user.Id);
+				message.Body = client.DownloadString(ConfigurationManager.AppSettings["activate-email-template-url"]).Replace("{userid}", user.Id);
 			}
 
 			await _emailService.SendAsync(message);
@@ -73,9 +74,9 @@ namespace Evrifen
 				Subject = $"{username}, Welcome to Belnevan"
 			};
 
-			// The template is read synchronously from a network share on each call. The username
+			// The template is read synchronously from its path on each call. The username
 			// is HTML-encoded so markup in a name shows as text.
-			string body = File.ReadAllText(@"\\fileserver.example\Shared\Belnevan\Production\Reporting\html\welcometobelnevan.html").Replace("{username}", WebUtility.HtmlEncode(username));
+			string body = File.ReadAllText(ConfigurationManager.AppSettings["welcome-email-template"]).Replace("{username}", WebUtility.HtmlEncode(username));
 			message.Body = body;
 			return message;
 		}
@@ -93,7 +94,7 @@ namespace Evrifen
 
 			using (WebClient client = new WebClient())
 			{
-				message.Body = client.DownloadString("http://bot.service.example/Files/invitation.html")
+				message.Body = client.DownloadString(ConfigurationManager.AppSettings["invite-email-template-url"])
 					.Replace("{invite_username}", WebUtility.HtmlEncode(user.GetName()))
 					.Replace("{invite_useremail}", WebUtility.HtmlEncode(user.GetName()))
 					.Replace("{username}", WebUtility.HtmlEncode(senderName));

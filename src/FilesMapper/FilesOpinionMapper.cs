@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -37,7 +38,7 @@ namespace Common.FilesMapper
         public List<string> JustGoodOpinionExpressions { get; private set; }
         public List<string> BadOpinionExpressions { get; private set; }
 
-        private const string Directory = @"D:\CineBotData\Critics\";
+        private static readonly string Directory = ConfigurationManager.AppSettings["critics-data-directory"];
 
         /// <summary>
         /// Categories are tried in order Excellent, JustGood, Bad, and the first match wins. An
@@ -46,9 +47,9 @@ namespace Common.FilesMapper
         /// </summary>
         public MovieOpinionEnum GetOpinion(string sentence)
         {
-           if ( ExcellentOpinionExpressions.Select(a=>a.ToLower()).Any(b=>Regex.IsMatch(b.Split(new []{"//"},System.StringSplitOptions.None)[0].Trim(),sentence.ToLower()))) return MovieOpinionEnum.Excellent;
-           else if (JustGoodOpinionExpressions.Select(a => a.ToLower()).Any(b => Regex.IsMatch(b.Split(new[] { "//" }, System.StringSplitOptions.None)[0].Trim(), sentence.ToLower()))) return MovieOpinionEnum.JustGood;
-           else if (BadOpinionExpressions.Select(a => a.ToLower()).Any(b => Regex.IsMatch(b.Split(new[] { "//" }, System.StringSplitOptions.None)[0].Trim(), sentence.ToLower()))) return MovieOpinionEnum.Bad;
+           if ( ExcellentOpinionExpressions.Select(a=>a.ToLower()).Any(b=>Regex.IsMatch(sentence.ToLower(),b.Split(new []{"//"},System.StringSplitOptions.None)[0].Trim()))) return MovieOpinionEnum.Excellent;
+           else if (JustGoodOpinionExpressions.Select(a => a.ToLower()).Any(b => Regex.IsMatch(sentence.ToLower(), b.Split(new[] { "//" }, System.StringSplitOptions.None)[0].Trim()))) return MovieOpinionEnum.JustGood;
+           else if (BadOpinionExpressions.Select(a => a.ToLower()).Any(b => Regex.IsMatch(sentence.ToLower(), b.Split(new[] { "//" }, System.StringSplitOptions.None)[0].Trim()))) return MovieOpinionEnum.Bad;
            else return MovieOpinionEnum.None;
         }
 

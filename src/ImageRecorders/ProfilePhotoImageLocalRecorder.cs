@@ -17,7 +17,7 @@ namespace Common.ImageRecorders
         }
         protected override string GetLocalPathFile()
         {
-            return $"{ConfigurationManager.AppSettings["images-local-location"]}\\Persons\\{_person.Id}\\Profiles\\{_person.Id}{GetExtension()}";
+            return Path.Combine(ConfigurationManager.AppSettings["images-local-location"], "Persons", _person.Id, "Profiles", $"{_person.Id}{GetExtension()}");
         }
 
         public override string GetPublicPathFile()

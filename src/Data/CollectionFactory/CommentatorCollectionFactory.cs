@@ -37,7 +37,11 @@ namespace Common.Data.CollectionFactory
             commentators.AsParallel().ForEach(commentator =>
             {
                 var find = GetCommentatorByLink(commentator.Link);
-                if (find!= null) Update(commentator);
+                if (find!= null)
+                {
+                    commentator.Id = find.Id;
+                    Update(commentator);
+                }
                 else Add(commentator);
             });
         }

@@ -231,6 +231,9 @@ namespace Common.Datas.CollectionFactories.Cinemas
                         List<string> participants, NoteArgumentEnity noteEntity,
                                         int start = 0, int offset = -1)
         {
+            if (offset == -1)
+                offset = GetCollectionQuery().Count();
+
             if (user.CategoriesLikedForMovies == null)
                 user.CategoriesLikedForMovies = new ElementsSystemLiked();
 

@@ -16,7 +16,7 @@ namespace Common.Suggestions.Movies.Compiler
             tagsToDiscreditFactory.Build();
             var cycle = new RouteCycleFactory(Args.User, Args.InputMovies.Items.Count());
             cycle.Build();
-            // With no route, OutPutMovies is still null when the remaining movies are appended.
+            // With no route, the output starts empty and gets the movies themselves below.
             if (cycle.HasRoute())
             {
                 cycle.RouteCycle.GetElements().ForEach(element =>
@@ -39,6 +39,7 @@ namespace Common.Suggestions.Movies.Compiler
             }
 
             // Movies that no step picked keep their input order behind the suggested ones.
+            if (OutPutMovies == null) OutPutMovies = new MoviesRepository();
             OutPutMovies.Items.AddRange(Args.InputMovies.Items);
             return base.Compute();
         }
