@@ -3,6 +3,7 @@
 // "mail-pickup-directory", one .eml file a mail.
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Net;
 using System.Net.Mail;
 using System.Net.Mime;
@@ -47,11 +48,12 @@ namespace SendGrid
                 BodyTransferEncoding = TransferEncoding.EightBit
             };
             message.To.ForEach(mail.To.Add);
+            var pickupDirectory = Directory.CreateDirectory(ConfigurationManager.AppSettings["mail-pickup-directory"]).FullName;
             using (mail)
             using (var client = new SmtpClient
             {
                 DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory,
-                PickupDirectoryLocation = ConfigurationManager.AppSettings["mail-pickup-directory"],
+                PickupDirectoryLocation = pickupDirectory,
                 Credentials = _credentials
             })
             {
