@@ -14,7 +14,9 @@ fi
 ftproot=$(mktemp -d)
 node stubs/mongo/server.js 27099 & mongo=$!
 node tests/ftp/server.js 27121 "$ftproot" evrifen evrifen-ftp & ftp=$!
-trap 'kill $mongo $ftp 2>/dev/null || true; rm -rf "$ftproot"' EXIT
+trap 'kill $mongo $ftp 2>/dev/null || true; rm -rf "$ftproot" "${log:-}"' EXIT
 
 dotnet build Common.sln
-dotnet test Common.sln --no-build
+log=$(mktemp)
+dotnet test Common.sln --no-build | tee "$log"
+sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+).*/tests: \2 passed, \1 failed/p' "$log" | tail -1
