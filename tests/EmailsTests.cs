@@ -74,7 +74,7 @@ namespace Common.Tests
             var invitation = MailTo("paul.martin@mail.example");
             Assert.Equal("paul.martin: Marie vous invite à rejoindre Evrifen\u200F", Subject(invitation));
             Assert.Contains("Bonjour paul.martin,", invitation);
-            Assert.Contains("Marie (Marie) vous invite", invitation);
+            Assert.Contains("Marie (activate@mail.example) vous invite", invitation);
         }
     }
 }

@@ -86,6 +86,8 @@ namespace Common.Tests
             Assert.Equal("a et b", film.GetTagChainNames());
             film.Tags.Add("c");
             Assert.Equal("'a', 'b' et c", film.GetTagChainNames());
+            film.Tags.Add("d");
+            Assert.Equal("'a', 'b', 'c' et d", film.GetTagChainNames());
         }
 
         [Fact]

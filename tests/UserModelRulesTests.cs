@@ -55,6 +55,27 @@ namespace Common.Tests
             Assert.True(activated.IsReadyToActivated());
             activated.SetClosed();
             Assert.Null(user.GetCurrentMovieToSetUpRemind());
+
+            Assert.Equal("aujourd'hui à 20:30", new UserMovieToRemindModel { Date = DateTime.Today.AddHours(20.5) }.GetDateToWatch());
+            Assert.Equal("vendredi 18 décembre à 20:30", new UserMovieToRemindModel { Date = new DateTime(2020, 12, 18, 20, 30, 0) }.GetDateToWatch());
+        }
+
+        [Fact]
+        public void SetupAsParent_LinksTheLikedListsToTheUser_AndUnsetClearsThem()
+        {
+            var user = new UserConversations();
+            user.SetupAsParent();
+            Assert.Same(user, user.Movies.Parent);
+            Assert.Same(user, user.TagsLikedForMovies.Parent);
+            Assert.Same(user, user.CategoriesLikedForMovies.Parent);
+
+            user.UnSetUpAsParent();
+            Assert.Null(user.Movies.Parent);
+            Assert.Null(user.TagsLikedForMovies.Parent);
+            Assert.Null(user.CategoriesLikedForMovies.Parent);
+            user.Movies = null;
+            user.SetupAsParent();
+            Assert.Same(user, user.TagsLikedForMovies.Parent);
         }
 
         [Fact]

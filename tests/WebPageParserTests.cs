@@ -16,12 +16,14 @@ namespace Common.Tests
         {
             readonly IWebDriver _driver;
             readonly string _url;
+            readonly string _xpath;
             public int Rows { get; private set; }
 
-            public RowsParser(IWebDriver driver, string url)
+            public RowsParser(IWebDriver driver, string url, string xpath)
             {
                 _driver = driver;
                 _url = url;
+                _xpath = xpath;
             }
 
             public override void Parse()
@@ -31,7 +33,7 @@ namespace Common.Tests
                 Assert.Equal("Dune", PageResult.SelectSingleNode("//tr[2]/td[1]").InnerText.Trim());
             }
 
-            protected override void WaitAllThingsLoaded(IWebDriver driver) => WaitAllThingsLoaded(driver, "//table[@id='seances']");
+            protected override void WaitAllThingsLoaded(IWebDriver driver) => WaitAllThingsLoaded(driver, _xpath);
         }
 
         [Fact]
@@ -51,9 +53,14 @@ setTimeout(function () {
             options.AddArguments("--headless", "--no-sandbox", "--disable-gpu", "--disable-dev-shm-usage", "--disable-background-networking", "--no-first-run",
                 $"--user-data-dir={Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))}");
             using var driver = new ChromeDriver(service, options);
-            var parser = new RowsParser(driver, new Uri(page).AbsoluteUri);
+            var parser = new RowsParser(driver, new Uri(page).AbsoluteUri, "//table[@id='seances']");
             parser.Parse();
             Assert.Equal(3, parser.Rows);
+
+            // An element that never comes: the 20 s wait runs out, is logged, and the page is taken as it is.
+            var waitedInVain = new RowsParser(driver, new Uri(page).AbsoluteUri, "//table[@id='absent']");
+            waitedInVain.Parse();
+            Assert.Equal(3, waitedInVain.Rows);
         }
     }
 }

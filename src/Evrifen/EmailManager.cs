@@ -96,7 +96,7 @@ namespace Evrifen
 			{
 				message.Body = client.DownloadString(ConfigurationManager.AppSettings["invite-email-template-url"])
 					.Replace("{invite_username}", WebUtility.HtmlEncode(user.GetName()))
-					.Replace("{invite_useremail}", WebUtility.HtmlEncode(user.GetName()))
+					.Replace("{invite_useremail}", WebUtility.HtmlEncode(user.GetEmail()))
 					.Replace("{username}", WebUtility.HtmlEncode(senderName));
 			}
 			

@@ -49,10 +49,10 @@ namespace Common.PageParsers
             try
             {
                 // Waits up to 20 seconds. On timeout WebDriverWait throws
-                // WebDriverTimeoutException, which this catch does not handle.
+                // WebDriverTimeoutException, whose message is written here.
                 var myDynamicElement = new WebDriverWait(driver, TimeSpan.FromSeconds(20)).Until(ExpectedConditions.ElementExists(by));
             }
-            catch (NoSuchElementException ex)
+            catch (WebDriverTimeoutException ex)
             {
                 Console.WriteLine(ex.Message);
             }

@@ -226,9 +226,9 @@ namespace Common.SharedObject
 
         public string GetTagChainNames()
         {
-            // Tags ["a", "b"] give "a et b", and ["a", "b", "c"] give "'a', 'b' et c". A single
-            // tag is returned bare, and no tags give null.
-            return Tags.Count > 1 ? Tags.Take(Tags.Count - 1).Aggregate((a, b) => "'" + a + "', '" + b + "'") + " et " + Tags.Last() : Tags.FirstOrDefault();
+            // Tags ["a", "b"] give "a et b", ["a", "b", "c"] give "'a', 'b' et c" and ["a", "b", "c", "d"]
+            // give "'a', 'b', 'c' et d". A single tag is returned bare, and no tags give null.
+            return Tags.Count > 1 ? (Tags.Count > 2 ? string.Join(", ", Tags.Take(Tags.Count - 1).Select(a => "'" + a + "'")) : Tags.First()) + " et " + Tags.Last() : Tags.FirstOrDefault();
         }
 
         public override string GetLink()

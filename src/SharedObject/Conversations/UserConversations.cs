@@ -304,6 +304,9 @@ namespace Common.SharedObject.Conversations
         }
         void SetupAsParent(UserConversations user)
         {
+            if (Movies != null) Movies.Parent = user;
+            if (TagsLikedForMovies != null) TagsLikedForMovies.Parent = user;
+            if (CategoriesLikedForMovies != null) CategoriesLikedForMovies.Parent = user;
         }
         public void SetupAsParent()
         {
@@ -605,7 +608,7 @@ namespace Common.SharedObject.Conversations
         /// </summary>
         public string GetDateToWatch()
         {
-            return Date.Date != DateTime.Now.Date ? Date.ToString("dddd dd MMMM à hh:mm", CultureInfo.CreateSpecificCulture("fr-FR")) : "aujourd'hui à" + Date.ToString("hh:mm", CultureInfo.CreateSpecificCulture("fr-FR"));
+            return Date.Date != DateTime.Now.Date ? Date.ToString("dddd dd MMMM à HH:mm", CultureInfo.CreateSpecificCulture("fr-FR")) : "aujourd'hui à " + Date.ToString("HH:mm", CultureInfo.CreateSpecificCulture("fr-FR"));
         }
     }
 }
