@@ -29,9 +29,11 @@ namespace Common.Tests
             factory.Add(Movie("dune", "Dune", 20, "Science-fiction", "desert", "epique"));
             var heat = Movie("heat", "Heat", 60, "Policier", "braquage");
             heat.Actors.Add(new Actor { FullName = "Al Pacino", Link = "pacino" });
-            heat.SpectatorNote = 4.6;
+            heat.SpectatorNote = 4;
             factory.Add(heat);
-            factory.Add(Movie("alien", "Alien", 3, "Science-fiction"));
+            var alien = Movie("alien", "Alien", 3, "Science-fiction");
+            alien.SpectatorNote = 5;
+            factory.Add(alien);
             RepositoryUpdater.Update();
         }
 
@@ -64,7 +66,7 @@ namespace Common.Tests
             Assert.Equal("dune", factory.GetMoviesByFilterArgs(null, null, DateTime.Now.AddDays(-30), DateTime.Now.AddDays(-10), null, null).Single().Link);
             Assert.Equal("heat", factory.GetMoviesByFilterArgs(null, null, DateTime.MinValue, DateTime.MinValue, new List<string> { "al pacino" }, null).Single().Link);
             Assert.Equal("heat", factory.GetMoviesByFilterArgs(null, null, DateTime.MinValue, DateTime.MinValue, null, new NoteArgumentEnity { Note = 4, Operator = NoteOperatorEnum.Equal }).Single().Link);
-            Assert.Equal(2, factory.GetMoviesByFilterArgs(null, null, DateTime.MinValue, DateTime.MinValue, null, new NoteArgumentEnity { Note = 4, Operator = NoteOperatorEnum.LessThan }).Count);
+            Assert.Equal("dune", factory.GetMoviesByFilterArgs(null, null, DateTime.MinValue, DateTime.MinValue, null, new NoteArgumentEnity { Note = 4, Operator = NoteOperatorEnum.LessThan }).Single().Link);
             Assert.Equal(new[] { "dune" }, factory.GetMoviesByFilterArgs(null, null, DateTime.MinValue, DateTime.MinValue, null, null, 1, 1).Select(a => a.Link));
             // A missing cover photo is filled from the gallery.
             Assert.Equal("dune.jpg", factory.GetCinemaByUrls(new List<string> { "dune" }).Single().Photo);

@@ -141,6 +141,13 @@ namespace Common.Tests
             cycle.Build();
             Assert.True(cycle.HasRoute());
             Assert.Equal(new[] { (5, 3), (5, 3), (5, 3) }, cycle.RouteCycle.GetElements().Select(a => (a.TagDegree, a.MoviesCount)));
+
+            // A lower liked degree gets a one-movie step after the highest one, then steps of three.
+            user.TagsLikedForMovies.Elements.Add(new ElementLiked { Name = "c", Degree = 4 });
+            user.TagsLikedForMovies.Elements.Add(new ElementLiked { Name = "d", Degree = 3 });
+            var degrees = new RouteCycleFactory(user, 10);
+            degrees.Build();
+            Assert.Equal(new[] { (5, 3), (4, 1), (3, 1), (5, 3), (4, 3), (3, 3) }, degrees.RouteCycle.GetElements().Select(a => (a.TagDegree, a.MoviesCount)));
         }
 
         [Fact]

@@ -61,6 +61,7 @@ namespace Common.Tests
             dark.Creators.Add(new Creator { FullName = "Baran bo Odar" });
             dark.Directors.Add(new Director { FullName = "Baran bo Odar" });
             dark.Producers.Add(new Producer { FullName = "Quirin Berg" });
+            dark.Writers.Add(new Writer { FullName = "Jantje Friese" });
             factory.Add(dark);
             factory.Add(new Series { Link = "lost", Name = "Lost" });
             factory.Add(new Series { Link = "ozark", Name = "The Ozark" });
@@ -74,6 +75,8 @@ namespace Common.Tests
             Assert.Equal("Quirin Berg", factory.GetProducers("Dark").Single().FullName);
             Assert.Single(factory.GetDirectors("Dark"));
             Assert.Single(factory.GetCreators("Dark"));
+            Assert.Equal("Jantje Friese", factory.GetWriters("Dark").Single().FullName);
+            Assert.Null(factory.GetWriters("unknown"));
             Assert.Null(factory.GetActors("unknown"));
             Assert.Equal("ozark", factory.GetSeriesWithMultiWordsName().Single().Link);
 
@@ -235,6 +238,12 @@ namespace Common.Tests
             factory.Remove(drame);
             Assert.Equal(2, factory.GetCategoriesCount());
             Assert.Equal(2, factory.GetCollectionQuery().Count());
+
+            var items = factory.GetItems();
+            items[0].ElementsNumber = 3;
+            items[1].ElementsNumber = 4;
+            factory.Update(items);
+            Assert.Equal(new long[] { 3, 4 }, factory.GetItems().Select(a => a.ElementsNumber));
         }
     }
 }

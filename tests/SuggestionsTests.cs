@@ -49,15 +49,16 @@ namespace Common.Tests
             RepositoryUpdater.Update();
             var user = User(("desert", 3), ("espace", 5), ("braquage", 4));
 
-            Assert.Equal(new[] { "espace", "braquage", "desert" }, Suggest(user));
+            var first = Suggest(user);
+            Assert.Equal(new[] { "espace", "braquage", "desert" }, first);
             var stored = MongoContext.Instance.MoviesToSuggest.GetMoviesToSuggest(user.Id);
             Assert.False(stored.ToCompile);
             Assert.Equal(new[] { "trop-recent", "espace", "sans-photo", "braquage", "desert" }, stored.Items.Select(a => a.Link));
-            Assert.Equal(new[] { "braquage" }, Suggest(user, 1, 1));
 
-            // Not to compile: the stored list is kept as it is, whatever the likes now say.
+            // Not to compile: the stored list is returned and kept as it is, whatever the likes now say.
             user.TagsLikedForMovies.Elements.Single(a => a.Name == "desert").Degree = 5;
-            Suggest(user);
+            Assert.Equal(first, Suggest(user));
+            Assert.Equal(new[] { "braquage" }, Suggest(user, 1, 1));
             Assert.Equal(new[] { "trop-recent", "espace", "sans-photo", "braquage", "desert" }, MongoContext.Instance.MoviesToSuggest.GetMoviesToSuggest(user.Id).Items.Select(a => a.Link));
             MongoContext.Instance.MoviesToSuggest.SetUpToCompile(user.Id);
             Assert.Equal(new[] { "desert", "espace", "braquage" }, Suggest(user));
@@ -72,7 +73,16 @@ namespace Common.Tests
             AddMovie("c", 12, "y");
             RepositoryUpdater.Update();
 
-            Assert.Equal(new[] { "a", "b", "c" }, Suggest(User()));
+            var user = User();
+            MongoContext.Instance.MoviesToSuggest.SetUpToCompile(user.Id);
+            Assert.True(MongoContext.Instance.MoviesToSuggest.GetMoviesToSuggest(user.Id).ToCompile);
+            Assert.Equal(new[] { "a", "b", "c" }, Suggest(user));
+            Assert.Equal(new[] { "a", "b", "c" }, Suggest(user));
+
+            // None of the stored links is still a candidate: an empty list.
+            MongoContext.Instance.CinemaFactory.DeleteCinemasByUrls(new List<string> { "a", "b", "c" });
+            RepositoryUpdater.Update();
+            Assert.Empty(Suggest(user));
         }
 
         [Fact]

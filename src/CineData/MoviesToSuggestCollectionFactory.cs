@@ -83,7 +83,7 @@ namespace Common.CineData
 
         private void AddNewMovie(string userid)
         {
-            Add(new MoviesToSuggest { UserId = userid, CreationDate = System.DateTime.Now });
+            Add(new MoviesToSuggest { UserId = userid, CreationDate = System.DateTime.Now, ToCompile = true });
         }
     }
 }

@@ -52,22 +52,27 @@ function insert(db, cmd) {
   return writeErrors.length ? { n, writeErrors, ok: 1 } : { n, ok: 1 };
 }
 
-// Every update that the library sends is a whole replacement document (ReplaceOne).
+// Every update that the library sends is a whole replacement document (ReplaceOne). As on a
+// server, a replacement that carries another _id than the stored one is refused and not written.
 function updateCommand(db, cmd) {
   const docs = collection(db, cmd.update);
+  const writeErrors = [];
   let n = 0;
-  for (const { q, u, multi } of cmd.updates || []) {
+  for (const [at, { q, u, multi }] of (cmd.updates || []).entries()) {
     if (multi || Object.keys(u).some(k => k.startsWith("$")))
       return { ok: 0, code: 9, codeName: "FailedToParse", errmsg: "only single replacement updates are served here" };
     const query = new Query(q || {});
     const index = docs.findIndex(d => query.test(d));
     if (index < 0) continue;
     const _id = docs[index]._id;
+    if ("_id" in u && !new Query({ _id: u._id }).test(docs[index])) {
+      writeErrors.push({ index: at, code: 66, errmsg: "After applying the update, the (immutable) field '_id' was found to have been altered" });
+      if (cmd.ordered === false) continue; else break;
+    }
     docs[index] = { _id, ...u };
-    docs[index]._id = _id;
     n++;
   }
-  return { n, nModified: n, ok: 1 };
+  return writeErrors.length ? { n, nModified: n, writeErrors, ok: 1 } : { n, nModified: n, ok: 1 };
 }
 
 function deleteCommand(db, cmd) {

@@ -80,7 +80,8 @@ namespace Common.CineData.CollectionFactory
 
         public List<Writer> GetWriters(string entity)
         {
-            return null;
+            Series series = GetSeriesByName(entity);
+            return series?.Writers;
         }
 
         public IEnumerable<Series> GetSeriesWithMultiWordsName()

@@ -51,10 +51,13 @@ namespace Common.Datas.CollectionFactories
         {
 
             // Both casts to Data yield null for a T that does not derive from Data, so this filter
-            // assumes T is a Data.
-            var filter = Builders<T>.Filter.In(x => (x as Common.SharedObject.Data).Id , models.Select(x => (x as Common.SharedObject.Data).Id));
-            var update = Builders<T>.Update.Combine();
-            var updateresult = Db.GetCollection<T>(CollectionName).UpdateManyAsync(filter, update);
+            // assumes T is a Data. Each model replaces the document that has its Id.
+            foreach (var model in models)
+            {
+                var filter = Builders<T>.Filter.Eq(x => (x as Common.SharedObject.Data).Id, (model as Common.SharedObject.Data).Id);
+                var task = Db.GetCollection<T>(CollectionName).ReplaceOneAsync(filter, model);
+                task.Wait();
+            }
         }
 
         public void Remove(T data)

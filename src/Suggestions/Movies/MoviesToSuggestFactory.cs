@@ -25,17 +25,17 @@ namespace Common.Suggestions.Movies
 
 		public void Build()
 		{
-			// Both compilers run on every Build, even when the stored list is reused below.
-			var compile = MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByTags, _args)
-				.Compute()
-				.Inject(
-					MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByFavoritesActors, _args)
-						.Compute());
-			if (compile.HasOutPutMovies())
-				OutPutMovies = compile.OutPutMovies;
-
 			if (_moviesToSuggest == null || _moviesToSuggest.ToCompute())
 			{
+				// The compilers run only when the list is computed; a stored list is reused below.
+				var compile = MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByTags, _args)
+					.Compute()
+					.Inject(
+						MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByFavoritesActors, _args)
+							.Compute());
+				if (compile.HasOutPutMovies())
+					OutPutMovies = compile.OutPutMovies;
+
 				// With no compiled output, every input movie becomes a suggestion.
 				if (OutPutMovies == null)
 					OutPutMovies = _args.InputMovies;
@@ -70,14 +70,13 @@ namespace Common.Suggestions.Movies
 
 		private void ResetFromDatabase()
 		{
+			OutPutMovies = new MoviesRepository();
 			_moviesToSuggest.Items.ForEach(item =>
 			{
 				// Throws if InputMovies holds the same link twice.
 				var movie = _args.InputMovies.Items.SingleOrDefault(a => a.Link == item.Link);
 				if (movie != null)
 				{
-					if (OutPutMovies == null)
-						OutPutMovies = new MoviesRepository();
 					OutPutMovies.Items.Add(movie);
 				}
 			});

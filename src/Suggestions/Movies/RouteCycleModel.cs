@@ -60,7 +60,7 @@ namespace Common.Suggestions.Movies
 		{
 			// Max throws on an empty list. Callers reach this only after HasElements is true.
 			var max = this.Max(a => a.TagDegree);
-			return degree < max && this.All(a => a.TagDegree != max && !(degree < a.TagDegree));
+			return degree < max && !HasDegree(degree);
 		}
 	}
 }

@@ -187,7 +187,7 @@ namespace Common.Datas.CollectionFactories.Cinemas
                                     (noteEntity == null) ||
                                     (
                                         (noteEntity.Operator == NoteOperatorEnum.Equal &&
-                                         a.SpectatorNote > noteEntity.Note &&
+                                         a.SpectatorNote >= noteEntity.Note &&
                                          a.SpectatorNote < Math.Truncate(noteEntity.Note + 1)) ||
                                         (noteEntity.Operator == NoteOperatorEnum.GreatThan && a.SpectatorNote > noteEntity.Note) ||
                                         (noteEntity.Operator == NoteOperatorEnum.LessThan && a.SpectatorNote < noteEntity.Note)
