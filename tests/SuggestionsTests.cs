@@ -19,10 +19,11 @@ namespace Common.Tests
             Store.Clear();
         }
 
-        static void AddMovie(string link, int daysAgo, string tag = null, string actor = null, string photo = "p.jpg")
+        static void AddMovie(string link, int daysAgo, string tag = null, string actor = null, string photo = "p.jpg", string category = null)
         {
             var movie = new Cinema { Link = link, Name = link, ReleaseDate = DateTime.Now.AddDays(-daysAgo), SpectatorNote = 4, Photo = photo };
             if (tag != null) movie.Tags.Add(tag);
+            if (category != null) movie.Categories.Add(new CategoryBase { Name = category });
             if (actor != null) movie.Actors.Add(new Actor { Link = actor, FullName = actor });
             MongoContext.Instance.CinemaFactory.Add(movie);
         }
@@ -66,6 +67,18 @@ namespace Common.Tests
         }
 
         [Fact]
+        public void MovieLikedByCategoryAndTagAtOneDegree_IsSuggestedOnce()
+        {
+            AddMovie("papy", 10, "guerre", category: "Comédie");
+            AddMovie("autre", 11, "guerre", category: "Drame");
+            RepositoryUpdater.Update();
+            var user = User(("guerre", 3));
+            user.CategoriesLikedForMovies.Elements.Add(new ElementLiked { Name = "Comédie", Degree = 3 });
+
+            Assert.Equal(new[] { "papy" }, Suggest(user));
+        }
+
+        [Fact]
         public void NewUser_GetsTheMoviesThemselves()
         {
             AddMovie("a", 10, "x");
@@ -100,7 +113,7 @@ namespace Common.Tests
                 Roles = new List<RoleLiked> { new RoleLiked { Person = new Actor { Link = "pacino", FullName = "pacino" }, Pattern = NoteOptionsChoiceType.Monumental.ToString() } }
             });
 
-            Assert.Equal(new[] { "m0", "m1", "m2", "m3", "m4", "insider", "insider" }, Suggest(user));
+            Assert.Equal(new[] { "m0", "m1", "m2", "m3", "m4", "insider" }, Suggest(user));
         }
     }
 }

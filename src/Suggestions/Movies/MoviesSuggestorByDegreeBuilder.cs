@@ -32,8 +32,8 @@ namespace Common.Suggestions.Movies
 		}
 
 		/// <summary>
-		/// Output is category matches followed by tag matches, so a movie matching both appears
-		/// twice. The cap applies only when there are liked tags.
+		/// Output is category matches followed by the tag matches that are not among them, so a
+		/// movie matching both appears once. The cap applies only when there are liked tags.
 		/// </summary>
 		public void Compute()
 		{
@@ -48,7 +48,8 @@ namespace Common.Suggestions.Movies
 			{
 				if (_outPutMovies != null)
 					_outPutMovies.Items.AddRange(
-						_inputMovies.GetMoviesWithThisTags(tags => tagsLoved.Any(a => tags.Any(b => b == a))).Items);
+						_inputMovies.GetMoviesWithThisTags(tags => tagsLoved.Any(a => tags.Any(b => b == a))).Items
+							.Where(a => !_outPutMovies.HasMovie(a.Link)).ToList());
 				else
 					_outPutMovies = _inputMovies.GetMoviesWithThisTags(tags => tagsLoved.Any(a => tags.Any(b => b == a)));
 				// Take keeps the first _moviesCount, so category matches win over tag matches. For

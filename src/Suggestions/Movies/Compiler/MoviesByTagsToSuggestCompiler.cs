@@ -1,4 +1,5 @@
 using System.Linq;
+using MoreLinq;
 
 namespace Common.Suggestions.Movies.Compiler
 {
@@ -46,7 +47,8 @@ namespace Common.Suggestions.Movies.Compiler
 
         /// <summary>
         /// Overwrites every fifth slot with the injected movies in order. With 12 movies and 3
-        /// injected, slots 5 and 10 get the first two and the third is unused.
+        /// injected, slots 5 and 10 get the first two and the third is unused. Then each link is
+        /// kept once, at its first place.
         /// </summary>
         public override MoviesToSuggestCompiler Inject(MoviesToSuggestCompiler injectable)
         {
@@ -63,6 +65,7 @@ namespace Common.Suggestions.Movies.Compiler
                           skip++;
                       }
                   });
+            OutPutMovies.Items = OutPutMovies.Items.DistinctBy(a => a.Link).ToList();
 
             return base.Inject(injectable);
         }
