@@ -31,25 +31,29 @@ namespace Common.Tests
         {
             var insider = new Cinema { Link = "insider", Name = "Révélations" };
             insider.Actors.Add(new Actor { FullName = "Russell Crowe" });
+            var scarface = new Cinema { Link = "scarface", Name = "Scarface" };
+            scarface.Actors.Add(new Actor { FullName = "Al Pacino" });
             var news = new List<News>
             {
                 News("other", "La météo du cinéma"),
                 News("heat", "Heat ressort en salles"),
                 News("heat-again", "Heat, 30 ans après"),
                 News("crowe", "Russell Crowe tourne à Paris"),
+                News("pacino", "Al Pacino au festival"),
                 News("tag", "Le braquage au cinéma"),
                 News("old", "Heat, la critique", 30)
             };
-            var factory = new UserNewsFactory(news, User(), new List<Cinema> { insider });
+            var factory = new UserNewsFactory(news, User(), new List<Cinema> { insider, scarface });
             factory.Compute();
 
             Assert.Matches("^(Aujourd'hui dans l'actu|Dans les news d'aujourd'hui|Dans les top d'aujourd'hui), on parle de 'Heat'\\. ", factory.Text.TrimStart());
             Assert.Single(Regex.Matches(factory.Text, "Heat"));
-            Assert.Contains("On parle aussi 'Russell Crowe' qui a joué dans le film Révélations. ", factory.Text);
+            Assert.Contains("On parle aussi de 'Russell Crowe' qui a joué dans le film Révélations. ", factory.Text);
+            Assert.Contains("On parle également de 'Al Pacino' qui a joué dans le film Scarface. ", factory.Text);
             Assert.Contains("On évoque le thème de 'braquage' (un de vos thèmes favoris). ", factory.Text);
             Assert.EndsWith("\n Et d'autres news qui peuvent vous intéresser.", factory.Text);
             Assert.DoesNotContain("  ", factory.Text);
-            Assert.Equal(new[] { "heat", "heat-again", "crowe", "tag", "other", "old" }, factory.UserNews.Select(a => a.News.Link));
+            Assert.Equal(new[] { "heat", "heat-again", "crowe", "pacino", "tag", "other", "old" }, factory.UserNews.Select(a => a.News.Link));
             Assert.Equal(4, factory.UserNews[0].Level);
         }
 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Net;
+using System.Threading.Tasks;
 using Common.ImageRecorders;
 using Common.SharedObject.Persons;
 using Xunit;
@@ -42,6 +44,57 @@ namespace Common.Tests
 
             using var client = new WebClient { Credentials = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]) };
             Assert.Equal(_image, client.DownloadData($"{ConfigurationManager.AppSettings["ftp-host"]}/Persons/{_person.Id}/Profiles/{_person.Id}.png"));
+        }
+
+        /// <summary>
+        /// Serves the photo under /photos/; under /private/ it asks for a login and records any
+        /// Authorization header it is sent.
+        /// </summary>
+        HttpListener ImageHost(List<string> authorizations)
+        {
+            var host = new HttpListener();
+            host.Prefixes.Add("http://127.0.0.1:27101/");
+            host.Start();
+            _ = Task.Run(async () =>
+            {
+                while (host.IsListening)
+                {
+                    var context = await host.GetContextAsync();
+                    var authorization = context.Request.Headers["Authorization"];
+                    if (authorization != null) authorizations.Add(authorization);
+                    if (context.Request.Url.AbsolutePath.StartsWith("/private/") && authorization == null)
+                    {
+                        context.Response.StatusCode = 401;
+                        context.Response.AddHeader("WWW-Authenticate", "Basic realm=\"photos\"");
+                    }
+                    else await context.Response.OutputStream.WriteAsync(_image);
+                    context.Response.Close();
+                }
+            });
+            return host;
+        }
+
+        [Fact]
+        public void SaveFileByRemote_LeavesTheQueryStringOutOfTheFileName()
+        {
+            using var host = ImageHost(new List<string>());
+            var recorder = new ProfilePhotoImageLocalRecorder(_person, "http://127.0.0.1:27101/photos/face.png?size=large");
+            recorder.SaveFileByRemote();
+
+            Assert.Equal($"http://images.example/Persons/{_person.Id}/Profiles/{_person.Id}.png", recorder.GetPublicPathFile());
+            using var client = new WebClient { Credentials = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]) };
+            Assert.Equal(_image, client.DownloadData($"{ConfigurationManager.AppSettings["ftp-host"]}/Persons/{_person.Id}/Profiles/{_person.Id}.png"));
+        }
+
+        [Fact]
+        public void SaveFileByRemote_GivesTheFtpLoginToNoImageHost()
+        {
+            var authorizations = new List<string>();
+            using var host = ImageHost(authorizations);
+            var recorder = new ProfilePhotoImageLocalRecorder(_person, "http://127.0.0.1:27101/private/face.png");
+
+            Assert.Throws<WebException>(recorder.SaveFileByRemote);
+            Assert.Empty(authorizations);
         }
     }
 }

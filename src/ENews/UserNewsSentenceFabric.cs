@@ -56,14 +56,14 @@ namespace Common.ENews
         }
 
         /// <summary>
-        /// Text must not be null, since Contains runs before any emptiness check. Any "parle de "
-        /// in Text gives " parle aussi". "parle aussi de " without "parle de " gives "parle
-        /// également de".
+        /// Text must not be null, since Contains runs before any emptiness check. "parle aussi de "
+        /// in Text gives "parle également de", else "parle de " gives "parle aussi de". "parle aussi
+        /// de " is tested first, as the tag factory does, or the third sentence would repeat it.
         /// </summary>
         protected virtual void SetTextIntro()
         {
-            if (Text.Contains("parle de ")) TextIntro = " parle aussi";
-            else if (Text.Contains("parle aussi de ")) TextIntro = "parle également de";
+            if (Text.Contains("parle aussi de ")) TextIntro = "parle également de";
+            else if (Text.Contains("parle de ")) TextIntro = "parle aussi de";
             else TextIntro = "parle de";
         }
          protected abstract bool IsRepeat();

@@ -37,20 +37,23 @@ namespace Common.ImageRecorders
             // Nested folders are created as needed before the download.
             if (!info.Exists)
                 info.Create();
-            var myWebClient = new WebClient();
-            myWebClient.DownloadFile(RemoteFile, targetPath);
+            using (var myWebClient = new WebClient())
+                myWebClient.DownloadFile(RemoteFile, targetPath);
         }
 
         public void SaveFileByRemote()
         {
             // The directory is made first because an FTP upload does not create folders.
             FtpTools.MakeFtpDir(GetFtpDirectoryPath(), ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"],null);
-            WebClient myWebClient = new WebClient();
-            NetworkCredential myNetworkCredential = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]);
-            myWebClient.Credentials = myNetworkCredential;
-            // The same credentials are also sent for the download of RemoteFile.
-            var data = myWebClient.DownloadData(RemoteFile);
-            myWebClient.UploadData(GetFtpFilePath(), data);
+            using (WebClient myWebClient = new WebClient())
+            {
+                // RemoteFile is downloaded before the FTP credentials are set, so its host never
+                // gets them.
+                var data = myWebClient.DownloadData(RemoteFile);
+                NetworkCredential myNetworkCredential = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]);
+                myWebClient.Credentials = myNetworkCredential;
+                myWebClient.UploadData(GetFtpFilePath(), data);
+            }
         }
 
     }

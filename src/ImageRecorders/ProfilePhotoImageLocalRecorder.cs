@@ -27,9 +27,9 @@ namespace Common.ImageRecorders
 
         protected override string GetExtension()
         {
-            // Takes the extension from the remote URL, including the dot; a URL with a query
-            // string carries that text along.
-            return Path.GetExtension(RemoteFile);
+            // Takes the extension from the remote URL, including the dot; a query string or
+            // fragment is left out.
+            return Path.GetExtension(RemoteFile.Split('?', '#')[0]);
         }
 
         public override string GetFtpDirectoryPath()
