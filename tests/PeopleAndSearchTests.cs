@@ -83,6 +83,24 @@ namespace Common.Tests
             Assert.Empty(new Searcher("inconnu").Search().GetResults());
         }
 
+        class FailingOnceCache : EntitiesCache<Cinema>
+        {
+            public int Updates;
+            protected override void LocalUpdate()
+            {
+                if (++Updates == 1) throw new InvalidOperationException("base indisponible");
+            }
+        }
+
+        [Fact]
+        public void Cache_UpdatesAgainAfterAFailedUpdate()
+        {
+            var cache = new FailingOnceCache();
+            Assert.Throws<InvalidOperationException>(cache.Update);
+            cache.Update();
+            Assert.Equal(2, cache.Updates);
+        }
+
         [Fact]
         public void Commentators_AreUpsertedByLink_AndTheirCriticsSummarised()
         {

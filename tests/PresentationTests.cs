@@ -154,11 +154,15 @@ namespace Common.Tests
         public void CacheKeys()
         {
             Assert.Equal("cinemas_by_urls_a_b", KeyFormer.GetKeyByUrls(new List<string> { "a", "b" }));
-            Assert.Equal("cinemas_by_filter_args_categories_drame_actiontags_braquage01/02/2024 00:00:00participants_pacino3_GreatThanrange_1_10",
+            Assert.Equal("cinemas_by_filter_args_categories_drame_actiontags_braquagestart_01/02/2024 00:00:00participants_pacino3_GreatThanrange_1_10",
                 KeyFormer.GetKeyByFilterArgs(new List<string> { "drame", "action" }, new List<string> { "braquage" }, new DateTime(2024, 1, 2, 15, 0, 0), DateTime.MinValue,
                     new List<string> { "pacino" }, new NoteArgumentEnity { Note = 3, Operator = NoteOperatorEnum.GreatThan }, 1, 10));
             Assert.Equal("cinemas_by_filter_args_range_0_-1", KeyFormer.GetKeyByFilterArgs(new List<string>(), new List<string>(), DateTime.MinValue, DateTime.MinValue, new List<string>(), null));
             Assert.Equal("cinemas_by_filter_args_range_0_-1", KeyFormer.GetKeyByArgs(DateTime.MinValue, DateTime.MinValue, 0, -1));
+            var day = new DateTime(2024, 1, 2);
+            Assert.NotEqual(KeyFormer.GetKeyByFilterArgs(new List<string>(), new List<string>(), day, DateTime.MinValue, new List<string>(), null),
+                KeyFormer.GetKeyByFilterArgs(new List<string>(), new List<string>(), DateTime.MinValue, day, new List<string>(), null));
+            Assert.NotEqual(KeyFormer.GetKeyByArgs(day, DateTime.MinValue, 0, -1), KeyFormer.GetKeyByArgs(DateTime.MinValue, day, 0, -1));
         }
     }
 }

@@ -140,6 +140,11 @@ namespace Common.Tests
             factory.DeleteCategory("Unknown", "Thriller");
             Assert.Empty(factory.GetProvider("Cinefil").Categories);
             Assert.Null(factory.GetProvider("Unknown"));
+
+            // A category without movies keeps its extra names too.
+            factory.AddCategory("Autre", new ContributionMoviesCategory { Name = "Muet" });
+            factory.AddExtraNameToCategory("Autre", "muet", "Silencieux");
+            Assert.Equal(new[] { "Silencieux" }, factory.GetProvider("Autre").Categories.Single(a => a.Name == "Muet").ExtraNames);
         }
 
         [Fact]

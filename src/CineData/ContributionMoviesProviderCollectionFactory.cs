@@ -127,9 +127,9 @@ namespace Common.CineData
                     if (category.ExtraNames.All(a=>a != extraName))
                     {
                         category.ExtraNames.Add(extraName);
-                        // This goes through UpdateCategory, so the extra name is not saved for a
-                        // category without movies.
-                        UpdateCategory(contributorName, category);
+                        // The category belongs to the provider, so the provider is saved as it is,
+                        // also for a category without movies.
+                        Update(provider);
                     }
                 }
             }
@@ -143,9 +143,10 @@ namespace Common.CineData
                 var category = provider.Categories.SingleOrDefault(a => a.Name.ToLower() == categoryName.ToLower());
                 if (category != null)
                 {
-                    // Every occurrence of extraName is removed, not just the first.
-                    category.ExtraNames = category.ExtraNames.Where(a => a != extraName).ToList();
-                    UpdateCategory(contributorName, category);
+                    // Every occurrence of extraName is removed, not just the first; a null list
+                    // stays null.
+                    category.ExtraNames = category.ExtraNames?.Where(a => a != extraName).ToList();
+                    Update(provider);
                 }
             }
         }

@@ -18,10 +18,17 @@ namespace Common.Repository
             // A busy flag skips overlapping updates, but the check and set are not atomic.
             if(_isBusy) return;
             _isBusy = true;
-            Logger.Info("Updating cache...");
-            LocalUpdate();
-            Logger.Info("Cache updated");
-            _isBusy = false;
+            try
+            {
+                Logger.Info("Updating cache...");
+                LocalUpdate();
+                Logger.Info("Cache updated");
+            }
+            finally
+            {
+                // Also cleared when LocalUpdate throws, so a later Update runs again.
+                _isBusy = false;
+            }
         }
 
         protected void UpdateItem(T iLinkable)

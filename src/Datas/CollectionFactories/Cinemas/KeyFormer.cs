@@ -17,9 +17,9 @@ namespace Common.Datas.CollectionFactories.Cinemas
         }
 
         /// <summary>
-        /// Parts are concatenated with no separators between sections, so different argument sets
-        /// can produce the same key. Categories, tags and participants must not be null; empty
-        /// lists throw nothing but add nothing.
+        /// Parts are concatenated with no separators between sections, each after its label, so a
+        /// start date and an end date give different keys. Categories, tags and participants must
+        /// not be null; empty lists throw nothing but add nothing.
         /// </summary>
         public static string GetKeyByFilterArgs(List<string> categories,
                                                          List<string> tags,
@@ -35,11 +35,11 @@ namespace Common.Datas.CollectionFactories.Cinemas
             // Invariant culture keeps keys stable across thread cultures; a MinValue date is left
             // out of the key.
             var strStartDate = startDate != DateTime.MinValue
-                                    ? startDate.Date.ToString(CultureInfo.InvariantCulture)
+                                    ? $"start_{startDate.Date.ToString(CultureInfo.InvariantCulture)}"
                                     : string.Empty;
 
             var strEndDate = endDate != DateTime.MinValue
-                                    ? endDate.Date.ToString(CultureInfo.InvariantCulture)
+                                    ? $"end_{endDate.Date.ToString(CultureInfo.InvariantCulture)}"
                                     : string.Empty;
 
             var strParticipants = participants.Any()
@@ -59,18 +59,18 @@ namespace Common.Datas.CollectionFactories.Cinemas
         public static string GetKeyByArgs(DateTime minDate, DateTime maxDate, int start, int offset)
         {
             var minDateStr = minDate != DateTime.MinValue
-                                    ? minDate.Date.ToString(CultureInfo.InvariantCulture)
+                                    ? $"start_{minDate.Date.ToString(CultureInfo.InvariantCulture)}"
                                     : string.Empty;
 
             var maxDateStr = maxDate != DateTime.MinValue
-                                    ? maxDate.Date.ToString(CultureInfo.InvariantCulture)
+                                    ? $"end_{maxDate.Date.ToString(CultureInfo.InvariantCulture)}"
                                     : string.Empty;
 
             var rangeStr = $"range_{start}_{offset}";
 
-            // Shares the filter-args prefix with GetKeyByFilterArgs, so an unconstrained filter
-            // call and this one with the same range give the same key,
-            // "cinemas_by_filter_args_range_0_-1" for start 0 and offset -1.
+            // Shares the filter-args prefix and date labels with GetKeyByFilterArgs, so a filter
+            // call on the same dates alone and this one with the same range give the same key,
+            // "cinemas_by_filter_args_range_0_-1" for no dates, start 0 and offset -1.
             return $"cinemas_by_filter_args_{minDateStr}{maxDateStr}{rangeStr}";
         }
 
