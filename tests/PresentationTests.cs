@@ -36,6 +36,8 @@ namespace Common.Tests
             heat.ExternalNotes.Add(new ExternalNote { Site = "Presse", Note = "3,9" });
             Assert.Equal("AlloCiné : 4,2\nPresse : 3,9\n", heat.GetMovieDefaultPresentation());
             Assert.StartsWith(" \nGenre", heat.GetMoviePresentationSentence());
+            // A person without a name is no other person.
+            Assert.False(new Actor().Equals(heat.Actors[0]));
 
             Assert.Equal(string.Empty, heat.GetLocalNoteSentence());
             heat.LocalCritics.EvaluateElements.Add(new EvaluateElement { Items = { new EvaluateItem { Note = 4, Noter = "u1" }, new EvaluateItem { Note = 3.5, Noter = "u2" } } });

@@ -141,6 +141,11 @@ namespace Common.Tests
             Assert.Empty(factory.GetProvider("Cinefil").Categories);
             Assert.Null(factory.GetProvider("Unknown"));
 
+            // The provider's set holds one category a name.
+            var provider = new ContributionMoviesProvider();
+            provider.Categories.Add(new ContributionMoviesCategory { Name = "Muet" });
+            provider.Categories.Add(new ContributionMoviesCategory { Name = "Muet" });
+            Assert.Single(provider.Categories);
             // A category without movies keeps its extra names too.
             factory.AddCategory("Autre", new ContributionMoviesCategory { Name = "Muet" });
             factory.AddExtraNameToCategory("Autre", "muet", "Silencieux");

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using Common.SharedObject;
 using Common.SharedObject.Conversations;
 using Common.SharedObject.Conversations.Contacts;
 using Common.SharedObject.Conversations.Subscribtions;
+using Evrifen.Service.Utilities;
 using Xunit;
 
 namespace Common.Tests
@@ -30,6 +33,27 @@ namespace Common.Tests
             user.UnSetFavoriteRoom("unknown");
             user.UnSetFavoriteRoom("C");
             Assert.Equal(new[] { "B", "A", "C" }, user.GetFavoriteRooms().Select(a => a.Name));
+        }
+
+        static object RoundTrip(object value)
+        {
+            var serializer = new DataContractSerializer(value.GetType());
+            using var stream = new MemoryStream();
+            serializer.WriteObject(stream, value);
+            stream.Position = 0;
+            return serializer.ReadObject(stream);
+        }
+
+        [Fact]
+        public void DataContractSerializer_KeepsStatusesAndAReadyReminder()
+        {
+            Assert.Equal(ElementLikedMovieType.AlreadySeenAndLiked, RoundTrip(ElementLikedMovieType.AlreadySeenAndLiked));
+            Assert.Equal(NoteOptionsChoiceType.Excellent, RoundTrip(NoteOptionsChoiceType.Excellent));
+            var user = new UserConversations();
+            var ready = new UserMovieToRemindModel { Date = DateTime.Now.AddDays(-1) };
+            ready.SetReadyToRemind();
+            user.MoviesToRemind.Add(ready);
+            Assert.True(((UserConversations)RoundTrip(user)).HasMovieToSuggested());
         }
 
         [Fact]
@@ -174,6 +198,7 @@ namespace Common.Tests
             booked.Seance.SetNotifiedAfterBooked();
             Assert.False(booked.ReadyToNotifyAfterBooked());
             Assert.False(new MovieProjectedBooked { Time = DateTime.Now.AddDays(3), Seance = new UserSeanceChoosed() }.BookedDateIsPast());
+            Assert.False(new MovieProjectedBooked { Time = Utility.ParisDateTime(DateTime.Now).Date.AddDays(1).AddHours(20), Seance = new UserSeanceChoosed() }.BookedDateIsPast());
         }
 
         [Fact]

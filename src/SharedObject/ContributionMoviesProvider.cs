@@ -43,6 +43,14 @@ namespace Common.SharedObject
 
             return Name.Equals(other.Name);
         }
+
+        /// <summary>
+        /// Hashes the Name, as Equals compares it, so the provider's set keeps one category a name.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Name?.GetHashCode() ?? 0;
+        }
     }
 
     [Serializable]

@@ -37,7 +37,7 @@ namespace Common.SharedObject
             if (other == null)
                 return false;
 
-            return ReferenceEquals(this, other) || Image.Equals(other.Image);
+            return ReferenceEquals(this, other) || string.Equals(Image, other.Image);
         }
     }
 }

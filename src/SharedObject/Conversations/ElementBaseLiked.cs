@@ -1,3 +1,4 @@
+using System;
 using Common.SharedObject.Deserializers;
 using HtmlAgilityPack;
 using Common.SharedObject.PersonBases;
@@ -9,6 +10,7 @@ namespace Common.SharedObject.Conversations
     /// Shared rating fields for liked items. Degree is the value that averages and degree filters
     /// compare against.
     /// </summary>
+    [Serializable]
     [DataContract]
     public class ElementBaseLiked : IAddableToUserElements
     {

@@ -9,33 +9,33 @@ namespace Common.SharedObject.Conversations
     [DataContract]
     public enum ElementLikedMovieType
     {
-        [DataMember]
+        [EnumMember]
         MustToSee,
-        [DataMember]
+        [EnumMember]
         ToSeeMaybe,
-        [DataMember]
+        [EnumMember]
         NotInterested,
-        [DataMember]
+        [EnumMember]
         NotInterestedArchived,
-        [DataMember]
+        [EnumMember]
         AreadySeen,
-        [DataMember]
+        [EnumMember]
         AlreadySeenAndMyFavorite,
-        [DataMember]
+        [EnumMember]
         AlreadySeenAnLoved,
-        [DataMember]
+        [EnumMember]
         AlreadySeenAndLiked,
-        [DataMember]
+        [EnumMember]
         NotReallyLike,
-        [DataMember]
+        [EnumMember]
         SeenAndHated,
-        [DataMember]
+        [EnumMember]
         Archived,
-        [DataMember]
+        [EnumMember]
         Proposed,
-        [DataMember]
+        [EnumMember]
         MustToSeeInTheater,
-        [DataMember]
+        [EnumMember]
         AskForAdvice,
     }
 }

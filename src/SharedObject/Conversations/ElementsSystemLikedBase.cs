@@ -9,6 +9,7 @@ namespace Common.SharedObject.Conversations
     /// <summary>
     /// Update time and last-asked marker shared by every liked collection.
     /// </summary>
+    [Serializable]
     [DataContract]
     public class ElementsSystemLikedBase
     {

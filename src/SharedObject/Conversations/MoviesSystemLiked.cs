@@ -43,13 +43,13 @@ namespace Common.SharedObject.Conversations
        
 
         /// <summary>
-        /// TakeLast comes from MoreLinq. Every one of the last count films must be NotInterested;
-        /// the type argument is not consulted.
+        /// TakeLast comes from MoreLinq. Every one of the last count films must have the given
+        /// type.
         /// </summary>
         public bool HasLastElements(int count, ElementLikedMovieType type)
         {
             return Elements.Any() &&
-                   Elements.TakeLast(count).All(a => a.Pattern == ElementLikedMovieType.NotInterested.ToString());
+                   Elements.TakeLast(count).All(a => a.Pattern == type.ToString());
         }
 
         [DataMember]

@@ -8,15 +8,15 @@ namespace Common.SharedObject.Conversations
     [DataContract]
     public enum NoteOptionsChoiceType
     {
-        [DataMember]
+        [EnumMember]
         Monumental,
-        [DataMember]
+        [EnumMember]
         Excellent,
-        [DataMember]
+        [EnumMember]
         ItGoes,
-        [DataMember]
+        [EnumMember]
         Bad,
-        [DataMember]
+        [EnumMember]
         Mediocre
     }
 }

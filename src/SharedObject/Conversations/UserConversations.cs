@@ -16,17 +16,25 @@ namespace Common.SharedObject.Conversations
 {
     /// <summary>
     /// Per-user state for the recommendation assistant. Only [DataMember] properties are persisted,
-    /// so _parisTime is never saved and is rebuilt only when a constructor runs.
+    /// so _parisTime is never saved; it is rebuilt when a constructor runs or when the data
+    /// contract serializer, which runs none, has loaded the user.
     /// </summary>
     [Serializable]
     [DataContract]
     public class UserConversations : Data, IUserSuggestable
     {
         /// <summary>
-        /// Captured once at construction, so the reminder checks compare against the moment this
-        /// instance was built, not the moment they are called.
+        /// Captured once at construction or loading, so the reminder checks compare against the
+        /// moment this instance was built, not the moment they are called.
         /// </summary>
-        readonly DateTime _parisTime;
+        DateTime _parisTime;
+
+        [OnDeserialized]
+        void OnDeserialized(StreamingContext context)
+        {
+            _parisTime = TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneInfo.FindSystemTimeZoneById("Romance Standard Time"));
+        }
+
         public UserConversations()
         {
             // Throws TimeZoneNotFoundException if the host has no "Romance Standard Time" zone.

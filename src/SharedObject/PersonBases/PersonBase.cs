@@ -53,7 +53,7 @@ namespace Common.SharedObject.PersonBases
             if (other == null)
                 return false;
 
-            return ReferenceEquals(this, other) || FullName.Equals(other.FullName);
+            return ReferenceEquals(this, other) || string.Equals(FullName, other.FullName);
         }
     }
 }

@@ -106,25 +106,25 @@ namespace Common.SharedObject.Conversations.Contacts
 
         public void AddSharedMovies(string userId, string urlMovie, UserPropagatedItemState state)
         {
-            AddPropagedMovie(SharedItems, userId, urlMovie, state);
+            AddPropagedMovie(SharedItems = SharedItems ?? new List<UserPropagatedItems>(), userId, urlMovie, state);
         }
 
         public void AddNotifiedMovie(string userId, string urlMovie, UserPropagatedItemState state)
         {
-            AddPropagedMovie(NotifiedItems, userId, urlMovie, state);
+            AddPropagedMovie(NotifiedItems = NotifiedItems ?? new List<UserPropagatedItems>(), userId, urlMovie, state);
 
         }
 
         public void AddProposedMovie(string userId, string urlMovie, UserPropagatedItemState state)
         {
-            AddPropagedMovie(ProposedItems, userId, urlMovie, state);
+            AddPropagedMovie(ProposedItems = ProposedItems ?? new List<UserPropagatedItems>(), userId, urlMovie, state);
 
         }
 
 
         public void AddAskAdviceMovie(string userId, string urlMovie, UserPropagatedItemState state)
         {
-            AddPropagedMovie(AskAdviceItems, userId, urlMovie, state);
+            AddPropagedMovie(AskAdviceItems = AskAdviceItems ?? new List<UserPropagatedItems>(), userId, urlMovie, state);
 
 
         }
@@ -139,9 +139,8 @@ namespace Common.SharedObject.Conversations.Contacts
         {
 
             AddUser(userId);
-            // A list replaced here is local only, so nothing is stored when the property is null;
-            // the constructor sets every list, so this only matters after deserialization leaves
-            // one unset.
+            // The callers set a list that deserialization left unset before passing it, so the
+            // movie is stored in it.
             if (list == null)
                 list = new List<UserPropagatedItems>();
 
@@ -411,9 +410,9 @@ namespace Common.SharedObject.Conversations.Contacts
                 return false;
 
 
-            // Compares with the Paris time of tomorrow, including its time of day, so a booking
-            // for today already counts as past.
-            return Time.Date < Utility.ParisDateTime(DateTime.Now.AddDays(1));
+            // Compares with the Paris date of tomorrow, so a booking for today already counts as
+            // past and one for tomorrow does not.
+            return Time.Date < Utility.ParisDateTime(DateTime.Now.AddDays(1)).Date;
         }
 
 
