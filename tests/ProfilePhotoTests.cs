@@ -42,8 +42,13 @@ namespace Common.Tests
             // A second upload finds its folders already made.
             recorder.SaveFileByRemote();
 
+            Assert.Equal(_image, UploadedPhoto());
+        }
+
+        byte[] UploadedPhoto()
+        {
             using var client = new WebClient { Credentials = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]) };
-            Assert.Equal(_image, client.DownloadData($"{ConfigurationManager.AppSettings["ftp-host"]}/Persons/{_person.Id}/Profiles/{_person.Id}.png"));
+            return client.DownloadData($"{ConfigurationManager.AppSettings["ftp-host"]}/Persons/{_person.Id}/Profiles/{_person.Id}.png");
         }
 
         /// <summary>
@@ -82,8 +87,7 @@ namespace Common.Tests
             recorder.SaveFileByRemote();
 
             Assert.Equal($"http://images.example/Persons/{_person.Id}/Profiles/{_person.Id}.png", recorder.GetPublicPathFile());
-            using var client = new WebClient { Credentials = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]) };
-            Assert.Equal(_image, client.DownloadData($"{ConfigurationManager.AppSettings["ftp-host"]}/Persons/{_person.Id}/Profiles/{_person.Id}.png"));
+            Assert.Equal(_image, UploadedPhoto());
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace Common.SharedObject.Conversations
         [OnDeserialized]
         void OnDeserialized(StreamingContext context)
         {
-            _parisTime = TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneInfo.FindSystemTimeZoneById("Romance Standard Time"));
+            _parisTime = Utility.ParisDateTime(DateTime.Now);
         }
 
         public UserConversations()
