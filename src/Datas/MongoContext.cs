@@ -3,8 +3,6 @@ using Common.CineData;
 using Common.CineData.CollectionFactory;
 using Common.Datas.CollectionFactories;
 using Common.Datas.CollectionFactories.Cinemas;
-using Common.SharedObject.Cinemas;
-using Common.SharedObject.PersonBases;
 using MongoDB.Driver;
 namespace Common.Datas
 {

@@ -1,4 +1,3 @@
-using System.Linq;
 using Common.SharedObject.Cinemas;
 using Evrifen.Service.Utilities;
 

@@ -1,11 +1,9 @@
 using Evrifen.Service.Utilities;
-using System;
 using System.Configuration;
 using System.IO;
 using System.Net;
 using Common.SharedObject.Conversations;
 using Microsoft.AspNet.Identity;
-using NLog;
 
 namespace Evrifen
 {

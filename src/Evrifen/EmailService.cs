@@ -1,10 +1,8 @@
-using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Mail;
 using System.Threading.Tasks;
 using Microsoft.AspNet.Identity;
-using NLog;
 using SendGrid;
 
 namespace Evrifen

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Common.SharedObject;
-using Common.SharedObject.PersonBases;
 
 namespace Common.SharedObject
 {

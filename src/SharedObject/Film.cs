@@ -4,7 +4,6 @@ using System.Linq;
 using MongoDB.Bson.Serialization.Attributes;
 using Evrifen.Service.Utilities;
 using System.Runtime.Serialization;
-using Common.SharedObject.Cinemas;
 using Common.SharedObject.PersonBase.TechnicianMember;
 using Common.SharedObject.PersonBases;
 using MoreLinq;

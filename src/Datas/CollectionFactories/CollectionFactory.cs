@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Common.SharedObject;
 using Evrifen.Repository.Cache;
 using MongoDB.Bson;
 using MongoDB.Driver;

@@ -1,7 +1,6 @@
 using System;
 using Common.SharedObject.Conversations;
 using FacebookHttpLib;
-using FacebookHttpLib.Graph.Models;
 
 namespace Common.Datas.CollectionFactories
 {

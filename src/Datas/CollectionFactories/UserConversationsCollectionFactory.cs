@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.SharedObject.Conversations;
-using FacebookHttpLib;
-using FacebookHttpLib.Graph.Models;
-using MongoDB.Bson;
 using MongoDB.Driver;
-using MongoDB.Driver.Core.Connections;
 
 namespace Common.Datas.CollectionFactories
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Common.SharedObject.Category;
 using Common.SharedObject.Conversations;
-using Common.SharedObject.PersonBases;
 
 using MongoDB.Bson.Serialization.Attributes;
 using Evrifen.Service.Utilities;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
 
 

@@ -1,5 +1,4 @@
 using System;
-using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
 
 

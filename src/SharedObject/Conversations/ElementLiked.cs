@@ -1,9 +1,5 @@
 using System;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
-using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
-using Common.SharedObject.Cinemas;
 
 namespace Common.SharedObject.Conversations
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
-using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
 
 namespace Common.SharedObject.Conversations

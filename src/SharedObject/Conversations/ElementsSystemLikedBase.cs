@@ -1,7 +1,4 @@
 using System;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
-using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
 
 namespace Common.SharedObject.Conversations

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
-using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
 using Common.SharedObject.Cinemas;
 

@@ -1,12 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.SharedObject.Cinemas;
 
 using System.Runtime.Serialization;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
-using Common.SharedObject.PersonBases;
 
 namespace Common.SharedObject.Conversations
 {

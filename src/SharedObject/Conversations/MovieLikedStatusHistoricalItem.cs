@@ -1,10 +1,6 @@
 using System;
-using Common.SharedObject.Cinemas;
 
 using System.Runtime.Serialization;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
-using Common.SharedObject.PersonBases;
 
 namespace Common.SharedObject.Conversations
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
 using MoreLinq;
-using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
 
 namespace Common.SharedObject.Conversations

@@ -1,6 +1,4 @@
 using System;
-using Common.SharedObject.Deserializers;
-using HtmlAgilityPack;
 using Common.SharedObject.PersonBases;
 using System.Runtime.Serialization;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Common.SharedObject.PersonBases;
-using MongoDB.Bson.Serialization.Attributes;
 
 namespace Common.SharedObject.ESeries
 {

@@ -1,7 +1,5 @@
 using System;
 using Common.CineData.Interface;
-using Common.Datas.CollectionFactories;
-using Common.SharedObject.User;
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace Common.SharedObject.Evenement

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Common.Datas.CollectionFactories;
 using System;
 using Common.CineData.Interface;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Common.SharedObject.Cinemas;
-using MongoDB.Bson.Serialization.Attributes;
 
 namespace Common.SharedObject.PersonBases
 {

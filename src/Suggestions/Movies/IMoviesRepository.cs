@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
-using Common.SharedObject.PersonBases;
 
 namespace Common.Suggestions.Movies
 {

@@ -1,5 +1,4 @@
 using System;
-using Common.SharedObject;
 using System.Collections.Generic;
 using System.Linq;
 using Common.SharedObject.Cinemas;

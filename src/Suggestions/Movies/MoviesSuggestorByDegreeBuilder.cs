@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Evrifen.Service.Utilities;
-using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
 
 namespace Common.Suggestions.Movies

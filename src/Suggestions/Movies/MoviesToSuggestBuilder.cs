@@ -1,7 +1,6 @@
 using System.Linq;
 using Common.Datas;
 using Common.SharedObject;
-using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
 
 namespace Common.Suggestions.Movies

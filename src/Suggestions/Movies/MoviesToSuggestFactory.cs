@@ -1,11 +1,7 @@
 using System.Linq;
 using Common.Datas;
 using Common.SharedObject;
-using Common.SharedObject.Cinemas;
-using Common.SharedObject.Conversations;
 using Common.Suggestions.Movies.Compiler;
-using Evrifen;
-using NLog;
 
 namespace Common.Suggestions.Movies
 {

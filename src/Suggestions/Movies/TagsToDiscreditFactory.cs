@@ -1,8 +1,6 @@
 using Evrifen.Service.Utilities;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Datas;
-using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
 
 namespace Common.Suggestions.Movies

@@ -2,7 +2,6 @@ using Common.Datas.CollectionFactories;
 using Common.SharedObject.Questions;
 using MongoDB.Driver;
 using MoreLinq;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using Common.SharedObject.Conversations;
 
 namespace Common.Suggestions.Movies.Compiler
 {
