@@ -31,11 +31,11 @@ namespace Common.CineData
             {
                 // Each user has one suggestion document. An existing one is overwritten by the
                 // incoming data, which takes over the stored Id.
-                var account = GetCollectionQuery().SingleOrDefault(a => a.UserId == suggestion.UserId);
-                if (account == null) Add(suggestion);
+                var stored = GetCollectionQuery().SingleOrDefault(a => a.UserId == suggestion.UserId);
+                if (stored == null) Add(suggestion);
                 else
                 {
-                    suggestion.Id = account.Id;
+                    suggestion.Id = stored.Id;
                     Update(suggestion);
                 }
             });
@@ -63,7 +63,7 @@ namespace Common.CineData
                 suggestion.ToCompile = true;
                 Update(suggestion);
             }
-            else AddNewMovie(userid);
+            else AddNewMoviesToSuggest(userid);
         }
 
         public bool ReadyToSetupCompilableState(string userid)
@@ -73,7 +73,7 @@ namespace Common.CineData
             {
                 // Checking has a side effect: a missing user record is created, and the answer is
                 // false.
-                AddNewMovie(userid);
+                AddNewMoviesToSuggest(userid);
                 return false;
             }
             // The result is true only when exactly 12 items are flagged Suggested. Both 11 and 13
@@ -81,7 +81,7 @@ namespace Common.CineData
             return suggestion.Items.Count(a => a.Suggested) == 12;
         }
 
-        private void AddNewMovie(string userid)
+        private void AddNewMoviesToSuggest(string userid)
         {
             Add(new MoviesToSuggest { UserId = userid, CreationDate = System.DateTime.Now, ToCompile = true });
         }

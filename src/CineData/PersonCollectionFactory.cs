@@ -82,10 +82,10 @@ namespace Common.CineData
         }
 
 
-        public void Update(Person series)
+        public void Update(Person person)
         {
-            var filter = Builders<Person>.Filter.Eq(s => s.Id, series.Id);
-            var task = Db.GetCollection<Person>(CollectionName).ReplaceOneAsync(filter, series);
+            var filter = Builders<Person>.Filter.Eq(s => s.Id, person.Id);
+            var task = Db.GetCollection<Person>(CollectionName).ReplaceOneAsync(filter, person);
             task.Wait();
         }
 

@@ -23,13 +23,13 @@ namespace Common.ENews
         /// A soft limit that is checked before each sentence is added, so the final text can run
         /// past 180.
         /// </summary>
-        private const int maxlengthText = 180;
-        private readonly string intro;
+        private const int MaxLengthText = 180;
+        private readonly string _intro;
 
         private UserNewsFactory()
         {
             // Chooses one of the three intro phrases, split on ';'.
-            intro = Utility.GetRndStr("Aujourd'hui dans l'actu, ; Dans les news d'aujourd'hui, ; Dans les top d'aujourd'hui, ", ";");
+            _intro = Utility.GetRndStr("Aujourd'hui dans l'actu, ; Dans les news d'aujourd'hui, ; Dans les top d'aujourd'hui, ", ";");
            UserNews = new List<UserNewsTracked>();
         }
         /// <summary>
@@ -52,9 +52,9 @@ namespace Common.ENews
         /// </summary>
         private void Compute(UserNewsSentenceType type, UserNewsTracked news, object model)
         {
-            var result = UserNewsSentenceFabric.Instance.Get(type,news,model,Text); 
-            result.Buid();
-            Text +=result.TextBuild;
+            var sentence = UserNewsSentenceFabric.Instance.Get(type,news,model,Text); 
+            sentence.Buid();
+            Text +=sentence.TextBuild;
             Add(news);
         }
 
@@ -73,7 +73,7 @@ namespace Common.ENews
                         .Where(a =>a.Degree > 3)
                         .ForEach(movie =>
                         {
-                            if (checker.IsCheck(movie.Movie.Name) && Text.Length < maxlengthText)
+                            if (checker.IsCheck(movie.Movie.Name) && Text.Length < MaxLengthText)
                             {
                                 Compute(UserNewsSentenceType.Movie, news, movie);
                             }
@@ -84,7 +84,7 @@ namespace Common.ENews
                         .ForEach(movie =>
                         {
                             // Only the first listed actor of each film is matched.
-                            if (checker.IsCheck(movie.Actors[0].FullName)&& Text.Length<maxlengthText)
+                            if (checker.IsCheck(movie.Actors[0].FullName)&& Text.Length<MaxLengthText)
                             {
                                      Compute(UserNewsSentenceType.CinemaActor, news, movie);
 
@@ -109,7 +109,7 @@ namespace Common.ENews
                     _user.TagsLikedForMovies.Elements.OrderByDescending(a => a.Degree).Where(a => a.Degree > 4)
                         .ForEach(tag =>
                         {
-                            if (checker.IsCheck(tag.Name) && Text.Length < maxlengthText)
+                            if (checker.IsCheck(tag.Name) && Text.Length < MaxLengthText)
                             {
                                 Compute(UserNewsSentenceType.Tag, news, tag);
                             }
@@ -125,7 +125,7 @@ namespace Common.ENews
             });
 
             // Falls back to a generic sentence when nothing matched.
-            Text = string.IsNullOrEmpty(Text) ? "Voici quelques news qui vont vous intéresser!" : $"{intro}{Text}\n Et d'autres news qui peuvent vous intéresser.";
+            Text = string.IsNullOrEmpty(Text) ? "Voici quelques news qui vont vous intéresser!" : $"{_intro}{Text}\n Et d'autres news qui peuvent vous intéresser.";
             Text = Utility.RemoveBlankSpace(Text);
         }
 

@@ -15,10 +15,10 @@ namespace Evrifen
 	{
 		public async Task SendAsync(IdentityMessage message)
 		{
-			await configSendGridasync(message);
+			await SendWithSendGridAsync(message);
 		}
 
-		private async Task configSendGridasync(IdentityMessage message)
+		private async Task SendWithSendGridAsync(IdentityMessage message)
 		{
 			var myMessage = new SendGridMessage();
 			myMessage.AddTo(message.Destination);

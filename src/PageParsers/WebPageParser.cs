@@ -19,9 +19,9 @@ namespace Common.PageParsers
         /// The wait comes before the snapshot, so PageResult reflects content that loads
         /// dynamically.
         /// </summary>
-        protected virtual void LoadPage(IWebDriver driver, string ulr)
+        protected virtual void LoadPage(IWebDriver driver, string url)
         {
-            driver.Url = ulr;
+            driver.Url = url;
             WaitAllThingsLoaded(driver);
             SetPageResult(driver);
         }

@@ -31,20 +31,20 @@ namespace Common.Repository
             }
         }
 
-        protected void UpdateItem(T iLinkable)
+        protected void UpdateItem(T item)
         {
             // Matches on link rather than on set equality, so a changed copy replaces the old one.
-            var temp = this.FirstOrDefault(a => a.GetLink() == iLinkable.GetLink());
-            if (temp == null)
+            var stored = this.FirstOrDefault(a => a.GetLink() == item.GetLink());
+            if (stored == null)
             {
-                this.Add(iLinkable);
+                this.Add(item);
             }
             else
             {
                 // Remove and then Add, because Add is a no-op when the set considers the item
                 // already present.
-                this.Remove(temp);
-                this.Add(iLinkable);
+                this.Remove(stored);
+                this.Add(item);
             }
         }
     }

@@ -25,9 +25,9 @@ namespace Common.SharedObject
         {
             if (obj == null) return 1;
 
-            CategoryBase otherResume = obj as CategoryBase;
-            if (otherResume != null)
-                return String.Compare(this.Name, otherResume.Name, StringComparison.Ordinal);
+            CategoryBase otherCategory = obj as CategoryBase;
+            if (otherCategory != null)
+                return String.Compare(this.Name, otherCategory.Name, StringComparison.Ordinal);
             throw new Exception("Exception occur when object try cast to CategoryResum.");
         }
 

@@ -47,9 +47,9 @@ namespace Common.CineData.CollectionFactory
         {
             // Replaces the whole stored document that has this Id.
             FilterDefinition<Series> filter = Builders<Series>.Filter.Eq(s => s.Id, series.Id);
-            var updatingFilm = Db.GetCollection<Series>(CollectionName).ReplaceOneAsync(filter, series);
+            var task = Db.GetCollection<Series>(CollectionName).ReplaceOneAsync(filter, series);
             // Blocks until the write completes; failures arrive wrapped in an AggregateException.
-            updatingFilm.Wait();
+            task.Wait();
         }
 
         public List<Actor> GetActors(string seriesName)
@@ -77,9 +77,9 @@ namespace Common.CineData.CollectionFactory
             return series?.Creators;
         }
 
-        public List<Writer> GetWriters(string entity)
+        public List<Writer> GetWriters(string seriesName)
         {
-            Series series = GetSeriesByName(entity);
+            Series series = GetSeriesByName(seriesName);
             return series?.Writers;
         }
 

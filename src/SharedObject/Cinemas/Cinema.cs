@@ -170,7 +170,7 @@ namespace Common.SharedObject.Cinemas
             var director = Directors.FirstOrDefault();
             var directors = director != null ? director.FullName : string.Empty;
 
-            var send = !string.IsNullOrEmpty(directors) ? string.Format("\nFilm de {0}", directors) : string.Empty;
+            var sdirectors = !string.IsNullOrEmpty(directors) ? string.Format("\nFilm de {0}", directors) : string.Empty;
 
 
             // Joins names with " ; "; Aggregate is safe because the Any check excludes an empty
@@ -184,7 +184,7 @@ namespace Common.SharedObject.Cinemas
 
 
             // Empty parts still leave their separating spaces in the result.
-            return string.Format("{0} {1} {2} {3}", GetAllocineNoteSentence(), scategories, send, sactors);
+            return string.Format("{0} {1} {2} {3}", GetAllocineNoteSentence(), scategories, sdirectors, sactors);
         }
 
 

@@ -335,8 +335,8 @@ namespace Common.SharedObject.Conversations
         /// </summary>
         public string GetLastMovieLink()
         {
-            MovieLiked lastOrDefault = Movies.Elements.LastOrDefault();
-            return lastOrDefault != null ? lastOrDefault.Movie.Link : string.Empty;
+            MovieLiked lastMovie = Movies.Elements.LastOrDefault();
+            return lastMovie != null ? lastMovie.Movie.Link : string.Empty;
         }
 
         /// <summary>

@@ -44,13 +44,13 @@ namespace Common.SharedObject.Critics
         /// </summary>
         private OpinionsOnMovie GetOpinions(MovieOpinionEnum movieOpinion)
         {
-            OpinionsOnMovie numberOfUserOpinion = null;
+            OpinionsOnMovie opinions = null;
             // A commentator counts only with a critic matching both this movie link and this
             // opinion level.
             var commentatorsOnThatMovie = _commentators.Where(a => a.Critics.Any(b => b.MovieLink == _movieLink && b.Opinion == movieOpinion)).ToList();
             if (commentatorsOnThatMovie.Any())
             {
-                numberOfUserOpinion = new OpinionsOnMovie
+                opinions = new OpinionsOnMovie
                 {
                     Type = movieOpinion
                 };
@@ -64,15 +64,15 @@ namespace Common.SharedObject.Critics
                         {
                             // Sentences are matched case-insensitively via ToLower. The first
                             // spelling seen is kept, and later matches only raise its count.
-                            if (!numberOfUserOpinion.Items.Any() || !numberOfUserOpinion.Items.Any(b => b.Sentence.ToLower() == sentence.ToLower()))
-                                numberOfUserOpinion.Items.Add(new OpinionsOnMovieItem
+                            if (!opinions.Items.Any() || !opinions.Items.Any(b => b.Sentence.ToLower() == sentence.ToLower()))
+                                opinions.Items.Add(new OpinionsOnMovieItem
                                 {
                                     Sentence = sentence,
                                     NumberOfPerson = 1
                                 });
                             else
                             {
-                                var opinionsOnMovieItem = numberOfUserOpinion.Items.SingleOrDefault(a => a.Sentence.ToLower() == sentence.ToLower());
+                                var opinionsOnMovieItem = opinions.Items.SingleOrDefault(a => a.Sentence.ToLower() == sentence.ToLower());
                                 if (opinionsOnMovieItem != null) opinionsOnMovieItem.NumberOfPerson = opinionsOnMovieItem.NumberOfPerson + 1;
                             }
                         });
@@ -82,11 +82,11 @@ namespace Common.SharedObject.Critics
                 // The cast to double avoids integer division. The divisor is all commentators, not
                 // only those on this movie, and it is at least 1 here. Example: counts 2, 1 and 1
                 // over 10 commentators give 40.
-                numberOfUserOpinion.Poucentage = (double)numberOfUserOpinion.Items.Sum(a => a.NumberOfPerson) /
+                opinions.Poucentage = (double)opinions.Items.Sum(a => a.NumberOfPerson) /
                                                    _commentators.Count() * 100;
             }
 
-            return numberOfUserOpinion;
+            return opinions;
         }
     }
 }

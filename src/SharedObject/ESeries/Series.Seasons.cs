@@ -30,9 +30,9 @@ namespace Common.SharedObject.ESeries
             // Any instance sorts after null.
             if (obj == null) return 1;
 
-            var otherCinemaUrl = obj as Series;
-            if (otherCinemaUrl != null)
-                return string.Compare(Name, otherCinemaUrl.Name, StringComparison.Ordinal);
+            var otherSeries = obj as Series;
+            if (otherSeries != null)
+                return string.Compare(Name, otherSeries.Name, StringComparison.Ordinal);
             // Comparing with anything that is not a Series throws instead of returning an order.
             throw new Exception($"Exception occur when object try cast to {GetType()}.");
         }

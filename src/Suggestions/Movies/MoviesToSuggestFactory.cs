@@ -24,13 +24,13 @@ namespace Common.Suggestions.Movies
 			if (_moviesToSuggest == null || _moviesToSuggest.ToCompute())
 			{
 				// The compilers run only when the list is computed; a stored list is reused below.
-				var compile = MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByTags, _args)
+				var compiler = MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByTags, _args)
 					.Compute()
 					.Inject(
 						MoviesToSuggestCompilerFabric.Instance.Get(MoviesToSuggestCompilerType.ByFavoritesActors, _args)
 							.Compute());
-				if (compile.HasOutPutMovies())
-					OutPutMovies = compile.OutPutMovies;
+				if (compiler.HasOutPutMovies())
+					OutPutMovies = compiler.OutPutMovies;
 
 				// With no compiled output, every input movie becomes a suggestion.
 				if (OutPutMovies == null)

@@ -60,9 +60,9 @@ namespace Common.Suggestions.Movies
 				if (step % 6 == 0)
 				{
 					// Entries added here do not reduce _moviesCount.
-					var remaings = _degrees.Where(degree => !RouteCycle.HasDegree(degree));
-					if (remaings.Any())
-						RouteCycle.Add(remaings.Max(), 1);
+					var remainingDegrees = _degrees.Where(degree => !RouteCycle.HasDegree(degree));
+					if (remainingDegrees.Any())
+						RouteCycle.Add(remainingDegrees.Max(), 1);
 				}
 			}
 		}

@@ -256,12 +256,12 @@ namespace Common.Datas.CollectionFactories.Cinemas
                     , user
                 );
 
-            var filter = new MoviesToSuggestFactory(suggestedArgs);
+            var factory = new MoviesToSuggestFactory(suggestedArgs);
 
-            filter.Build();
+            factory.Build();
 
             return
-                    filter.OutPutMovies
+                    factory.OutPutMovies
                     .Items
                     .Where(a => a.HasPromotionalPhoto() && a.AreadyProjected())
                     .Skip(start)

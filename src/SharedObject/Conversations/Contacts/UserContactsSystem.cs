@@ -151,16 +151,15 @@ namespace Common.SharedObject.Conversations.Contacts
                 payload.UserId = userId;
             }
 
-            var gg = payload;
             // MoviesShared is read without a null check, so an entry whose list is null throws
             // here.
-            if (gg.MoviesShared.All(a => a.Url != urlMovie))
-                gg.MoviesShared.Add(new UserPropagatedItem() { Url = urlMovie, State = state });
+            if (payload.MoviesShared.All(a => a.Url != urlMovie))
+                payload.MoviesShared.Add(new UserPropagatedItem() { Url = urlMovie, State = state });
 
             // A new entry is appended only after its movie is added, so the list never holds an
             // entry without its first url.
             if (list.All(a => a.UserId != userId))
-                list.Add(gg);
+                list.Add(payload);
         }
 
 

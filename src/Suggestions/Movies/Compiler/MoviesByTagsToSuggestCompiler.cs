@@ -22,17 +22,17 @@ namespace Common.Suggestions.Movies.Compiler
             {
                 cycle.RouteCycle.GetElements().ForEach(element =>
                 {
-                  var computer =  new MoviesSuggestorByDegreeBuilder(
+                  var builder =  new MoviesSuggestorByDegreeBuilder(
                         Args.InputMovies,
                         Args.User,
                         tagsToDiscreditFactory.Tags,
                         element.TagDegree,
                         element.MoviesCount);
-                    computer.Compute();
+                    builder.Compute();
                     if (OutPutMovies == null)
-                        OutPutMovies = computer.OutPutMovies;
+                        OutPutMovies = builder.OutPutMovies;
                     else
-                        OutPutMovies.Items.AddRange(computer.OutPutMovies.Items);
+                        OutPutMovies.Items.AddRange(builder.OutPutMovies.Items);
                     // Removal uses the link, not the reference, so the same movie loaded twice is
                     // also dropped.
                     Args.InputMovies.Items.RemoveAll(a => OutPutMovies.Items.Any(b=>a.Link==b.Link));
