@@ -33,7 +33,7 @@ namespace Common.Datas
         /// </summary>
         private MongoDatabaseBase Db { get; set; }
         #endregion
-        private MongoContext(string name)
+        private MongoContext()
         {
             // Both app settings are required: the connection string here and the database name
             // below.
@@ -46,7 +46,7 @@ namespace Common.Datas
         }
 
 
-        public static MongoContext Instance => _instance ?? (_instance = new MongoContext(null));
+        public static MongoContext Instance => _instance ?? (_instance = new MongoContext());
         /// <summary>
         /// Collection names are fixed here. Renaming one points the factory at a different,
         /// possibly empty, collection without moving any data.

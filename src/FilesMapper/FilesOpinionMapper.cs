@@ -18,9 +18,9 @@ namespace Common.FilesMapper
         private static FilesOpinionMapper instance = null;
         private FilesOpinionMapper()
         {
-            ExcellentOpinionExpressions = GetOpinionExpressions("quality-movie-excellent.txt");
-            JustGoodOpinionExpressions = GetOpinionExpressions("quality-movie-just-good.txt");
-            BadOpinionExpressions = GetOpinionExpressions("quality-movie-bad.txt");
+            ExcellentOpinionExpressions = GetOpinionExpressions(FileMapperFileNames.MovieExcellent);
+            JustGoodOpinionExpressions = GetOpinionExpressions(FileMapperFileNames.MovieJustGood);
+            BadOpinionExpressions = GetOpinionExpressions(FileMapperFileNames.MovieBad);
         }
         public static FilesOpinionMapper Instance
         {

@@ -50,8 +50,7 @@ namespace Common.ImageRecorders
                 // RemoteFile is downloaded before the FTP credentials are set, so its host never
                 // gets them.
                 var data = myWebClient.DownloadData(RemoteFile);
-                NetworkCredential myNetworkCredential = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]);
-                myWebClient.Credentials = myNetworkCredential;
+                myWebClient.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["ftp-user"], ConfigurationManager.AppSettings["ftp-password"]);
                 myWebClient.UploadData(GetFtpFilePath(), data);
             }
         }

@@ -4,7 +4,6 @@ using OpenQA.Selenium.Support.UI;
 using System;
 using System.Text.RegularExpressions;
 using Common.SharedObject;
-using SeleniumElements = OpenQA.Selenium;
 
 namespace Common.PageParsers
 {
@@ -35,22 +34,18 @@ namespace Common.PageParsers
             document.LoadHtml(htmlTable);
             if (document.DocumentNode == null)
                 return;
-            var body = document.DocumentNode.SelectSingleNode("//body");
-            if (body != null)
-            {
-            }
             // PageResult holds the root node, not the body.
             PageResult = document.DocumentNode;
         }
 
-        protected void WaitAllThingsLoaded(SeleniumElements.IWebDriver driver, string xpath)
+        protected void WaitAllThingsLoaded(IWebDriver driver, string xpath)
         {
-            var by = SeleniumElements.By.XPath(xpath);
+            var by = By.XPath(xpath);
             try
             {
                 // Waits up to 20 seconds. On timeout WebDriverWait throws
                 // WebDriverTimeoutException, whose message is written here.
-                var myDynamicElement = new WebDriverWait(driver, TimeSpan.FromSeconds(20)).Until(ExpectedConditions.ElementExists(by));
+                new WebDriverWait(driver, TimeSpan.FromSeconds(20)).Until(ExpectedConditions.ElementExists(by));
             }
             catch (WebDriverTimeoutException ex)
             {

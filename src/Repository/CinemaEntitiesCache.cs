@@ -24,10 +24,7 @@ namespace Common.Repository
         {
             // Runs in parallel while HashSet is not thread-safe, so UpdateItem calls can overlap.
             MongoContext.Instance.CinemaFactory.GetItems().AsParallel()
-                .ForEach(item =>
-                {
-                    UpdateItem(item);
-                });
+                .ForEach(UpdateItem);
         }
     }
 }

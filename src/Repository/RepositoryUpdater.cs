@@ -7,8 +7,8 @@ namespace Common.Repository
         /// </summary>
         public static void Update()
         {
-            Common.Repository.CinemaEntitiesCache.Instance.Update();
-            Common.Repository.PersonBaseEntitiesCache.Instance.Update();
+            CinemaEntitiesCache.Instance.Update();
+            PersonBaseEntitiesCache.Instance.Update();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace Common.Search
@@ -8,11 +9,11 @@ namespace Common.Search
     public class Searcher
     {
         private readonly string _query;
-        private  readonly System.Collections.Generic.List<Common.SharedObject.Data> _results; 
+        private  readonly List<SharedObject.Data> _results; 
 
         private Searcher()
         {          
-            _results = new System.Collections.Generic.List<Common.SharedObject.Data>();
+            _results = new List<SharedObject.Data>();
         }
 
         public Searcher(string query) : this()
@@ -33,7 +34,7 @@ namespace Common.Search
             return this;
         }
 
-        public System.Collections.Generic.List<Common.SharedObject.Data> GetResults()
+        public List<SharedObject.Data> GetResults()
         {
             return _results;
         }

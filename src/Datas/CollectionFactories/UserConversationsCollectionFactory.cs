@@ -85,7 +85,6 @@ namespace Common.Datas.CollectionFactories
         {
             var userModel = GetUserWithConversations(senderId, type);
             var conversations = userModel?.GetConversations(type);
-            var count = conversations?.Count;
             return conversations?.OrderByDescending(o => o.CreatedDate).Take(offset).ToList();
         }
 
@@ -111,8 +110,7 @@ namespace Common.Datas.CollectionFactories
         public List<UserConversations> GetUsersAsContact(List<string> userids)
         {
             // Loads every user and filters in memory, so the cost grows with the whole collection.
-            var o = GetCollectionQuery().ToList().Where(a => userids.Any(b => b == a.Id)).ToList();
-            return o.ToList();
+            return GetCollectionQuery().ToList().Where(a => userids.Any(b => b == a.Id)).ToList();
         }
 
         public bool UserExistByEmail(string email)

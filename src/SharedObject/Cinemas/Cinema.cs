@@ -108,9 +108,9 @@ namespace Common.SharedObject.Cinemas
 
             // Uses the Romance Standard Time zone, e.g. released 30 days ago still counts, 41 days
             // ago does not.
-            var dateNow = Utility.GetDateTime(DateTime.Now, "Romance Standard Time");
+            var dateNow = Utility.ParisDateTime(DateTime.Now);
 
-            return ReleaseDate > dateNow.AddDays(-(40));
+            return ReleaseDate > dateNow.AddDays(-40);
         }
 
 

@@ -38,7 +38,7 @@ namespace Common.SharedObject.Conversations
         public UserConversations()
         {
             // Throws TimeZoneNotFoundException if the host has no "Romance Standard Time" zone.
-            _parisTime = TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneInfo.FindSystemTimeZoneById("Romance Standard Time"));
+            _parisTime = Utility.ParisDateTime(DateTime.Now);
             CategoriesLikedForMovies = new ElementsSystemLiked();
             TagsLikedForMovies = new ElementsSystemLiked();
             Movies = new MoviesSystemLiked();
@@ -241,9 +241,7 @@ namespace Common.SharedObject.Conversations
         {
             if (type == ProviderConversationType.Facebook) return FacebookConversations.Conversations;
             if (type == ProviderConversationType.MicrosoftEmulator) return MicrosoftEmulatorConversations.Conversations;
-            {
-                if (type == ProviderConversationType.Skype) return SkypeConversations.Conversations;
-            }
+            if (type == ProviderConversationType.Skype) return SkypeConversations.Conversations;
             return null;
         }
         /// <summary>
@@ -363,11 +361,11 @@ namespace Common.SharedObject.Conversations
         /// </summary>
         public IList<IMovieLikable> GetMovies(ElementLikedMovieType type)
         {
-            return Movies.Elements.Where(a => a.Pattern == type.ToString()).Select(a => (IMovieLikable)a).ToList();
+            return Movies.Elements.Where(a => a.Pattern == type.ToString()).ToList<IMovieLikable>();
         }
         public IList<IMovieLikable> GetMovies()
         {
-            return Movies.Elements.Select(a => (IMovieLikable)a).ToList();
+            return Movies.Elements.ToList<IMovieLikable>();
         }
         public IEnumerable<IActorLiked> GetFavoritesActors()
         {
@@ -536,7 +534,7 @@ namespace Common.SharedObject.Conversations
 
         void Updatedate()
         {
-            UpdateDate = Utility.GetDateTime(DateTime.Now, "Romance Standard Time");
+            UpdateDate = Utility.ParisDateTime(DateTime.Now);
         }
 
         public bool ToRemind()

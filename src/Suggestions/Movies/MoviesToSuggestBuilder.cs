@@ -9,7 +9,7 @@ namespace Common.Suggestions.Movies
 	{
 		private readonly IMoviesRepository _outputMovies;
 		private readonly IUserSuggestable _user;
-		private readonly IMoviesToSuggest _movies;
+		private readonly MoviesToSuggest _movies;
 
 		/// <summary>
 		/// Only the stored Id is carried over, null if none. The saved items come only from
@@ -45,7 +45,7 @@ namespace Common.Suggestions.Movies
 			if (_movies != null && _movies.Items.Any())
 			{
 				_movies.LockCompile();
-				MongoContext.Instance.MoviesToSuggest.Update(_movies as MoviesToSuggest);
+				MongoContext.Instance.MoviesToSuggest.Update(_movies);
 			}
 		}
 	}

@@ -116,7 +116,7 @@ namespace Common.Datas.CollectionFactories.Cinemas
         public List<Cinema> GetCinemasByName(string name)
         {
             return CinemaEntitiesCache.Instance
-                        .Where(a => a.ExtraNames.Any(b => b.ToLower().Contains(name.ToLower().ToLower())))
+                        .Where(a => a.ExtraNames.Any(b => b.ToLower().Contains(name.ToLower())))
                         .OrderByDescending(a => a.ReleaseDate).ToList();
         }
 

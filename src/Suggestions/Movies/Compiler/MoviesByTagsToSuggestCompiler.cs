@@ -15,7 +15,7 @@ namespace Common.Suggestions.Movies.Compiler
         {
             var tagsToDiscreditFactory = new TagsToDiscreditFactory(Args);
             tagsToDiscreditFactory.Build();
-            var cycle = new RouteCycleFactory(Args.User, Args.InputMovies.Items.Count());
+            var cycle = new RouteCycleFactory(Args.User, Args.InputMovies.Items.Count);
             cycle.Build();
             // With no route, the output starts empty and gets the movies themselves below.
             if (cycle.HasRoute())
